@@ -1,0 +1,43 @@
+using UnityEngine;
+using Model;
+
+/// <summary>
+/// Marks a suggested move; its parent is chosen from the LxBoard/RxBoard objects in the scene.
+/// </summary>
+public class Hint : MonoBehaviour
+{
+
+    public Model.Move oneHint;
+    public tk2dSprite newSprite;
+    public Board board;
+    private Transform _cachedTransform;
+
+    // Use this for initialization
+    void Awake()
+    {
+         _cachedTransform=transform;
+        // GameObject.Find returns null when the object is absent, so .transform here throws before
+        // the null checks.
+        Transform LeftBoard=GameObject.Find("LxBoard").transform;
+        Transform RightBoard=GameObject.Find("RxBoard").transform;
+        if(LeftBoard != null){
+            _cachedTransform.parent=LeftBoard;
+        }
+        // When both boards exist, the right one wins because it is assigned last.
+        if(RightBoard != null){
+            _cachedTransform.parent=RightBoard;
+        }
+    }
+
+    void Start()
+    {
+        newSprite=(tk2dSprite)GetComponent("tk2dSprite");
+        board=(Board)board.GetComponent("Board");
+    }
+	void Update () {
+        
+	}
+    public void UpdatePosition(Model.Move move)
+    {
+    }
+}

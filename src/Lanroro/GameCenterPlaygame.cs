@@ -1,0 +1,100 @@
+using LitJson;
+using System.Collections.Generic;
+
+namespace Lanroro {
+    public partial class GameCenterPlayGame {
+        public static string target;
+        public static GameCenterConfig config;
+
+        /// <summary>
+        /// _SetupGameCenter is not bound here, so target and config stay unset unless
+        /// SetupGameCenter is called directly.
+        /// </summary>
+        public static void Register() 
+        {
+            GameCenter._ShowLeaderboardUI = ShowLeaderboardUI;
+            GameCenter._ShowAchievementsUI = ShowAchievementsUI;
+
+            GameCenter._ReportScore = ReportScore;
+            GameCenter._ReportAchievement = ReportAchievement;
+                    
+            // Login results come back through OnGameCenterLogined below.
+            GameCenter._Login = delegate()
+            {
+                Login(delegate(bool success)
+                {
+                    OnGameCenterLogined(success);
+                });
+            };
+            
+        }
+
+        #region GameCenterPlugin
+
+        public static void SetupGameCenter(string targetName, GameCenterConfig c) 
+        {
+            target = targetName;
+            config = c;
+        }
+
+        public static void ShowLeaderboardUI() 
+        {
+            PluginCallTracker.Send(new PluginCall("GameCenterPlayGame.LeaderboardsUI", new Dictionary<string, string>()));
+        }
+
+        public static void ShowAchievementsUI() 
+        {
+            PluginCallTracker.Send(new PluginCall("GameCenterPlayGame.AchievementsUI", new Dictionary<string, string>()));
+            return;
+        }
+
+        /// <summary>
+        /// The identifier is looked up in config.leaderboards inside the login callback, so config
+        /// must be set first.
+        /// </summary>
+        public static void ReportScore(string identifier, int score, bool asc) 
+        {
+            Login(delegate(bool success)
+            {
+                ReportScore(
+                    config.leaderboards[identifier],
+                    score,
+                    asc
+                );
+            });
+        }
+
+        /// <summary>
+        /// The identifier is looked up in config.achievements, with the same requirement on config.
+        /// </summary>
+        public static void ReportAchievement(string identifier, float progress) 
+        {
+            Login(delegate(bool success)
+            {
+                ReportAchievement(
+                    config.achievements[identifier],
+                    progress
+                );
+            });
+        }
+
+        /// <summary>
+        /// Only success sends a message, with args "True", so on failure GameCenter's logined keeps
+        /// its previous value. Unlike GameCenterIOS, no platform authentication check is made.
+        /// </summary>
+        private static void OnGameCenterLogined(bool success) 
+        {
+            if (success)
+            {
+                Dictionary<string, object> data = new Dictionary<string, object>();
+                data["id"] = target;
+                data["method"] = "OnGameCenterLogined";
+
+                data["args"] = new string[]{ success.ToString() };
+                PluginCallTracker.Send(data);
+            }
+        }
+
+        #endregion
+    }
+}
