@@ -7,9 +7,11 @@ public class AutoSFX : UnityEngine.MonoBehaviour {
     private bool mStarted = false;
 
     void Start() {
+        mStarted = true;
     }
     
     void Awake() {
+        _soundManager = SoundManager.instance;
     }
     
     /// <summary>

@@ -114,8 +114,8 @@ public partial class BoardBuilder : MonoBehaviour
 		{
 			if(needShuffle)
 			{
-				_board.matrix.Shuffle();
-				_bb.matrix.Shuffle();
+				Utils.Shuffle(_board.matrix);
+				Utils.Shuffle(_bb.matrix);
 			}
 		}
 		 
@@ -159,7 +159,8 @@ public partial class BoardBuilder : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One block is placed per box every 0.05 s; blockTypes carries each box type to dis.
+	/// One block is placed per box every 0.05 s, the first after 0.05 s, so that Build shuffles the cells
+	/// before any is placed; blockTypes carries each box type to dis.
 	/// </summary>
 	IEnumerator OutsideInBuild()
 	{
@@ -168,9 +169,9 @@ public partial class BoardBuilder : MonoBehaviour
 		_board.BoardInit();
 		foreach(Box temp in GameData.Instance.levels[package][level].boxes)
 		{
+			yield return new WaitForSeconds(0.05f);
 			blockTypes=temp.type;
 			_bb.dis ();
-			yield return new WaitForSeconds(0.05f);
 		}
 	}
 
@@ -183,7 +184,7 @@ public partial class BoardBuilder : MonoBehaviour
         if (typeSwitch == null) return;
         int[] types = new int[typeSwitch.Length];
         System.Array.Copy(typeSwitch, types, typeSwitch.Length);
-        ListExtension.Shuffle(types);
+        Utils.Shuffle(types);
         int index = Random.Range(0, types.Length);
         for (int x = 0; x < _board.matrix.Length; ++x)
         {
@@ -212,14 +213,14 @@ public partial class BoardBuilder : MonoBehaviour
         // No move left ends the level as game over.
         if(hints.Length==0)
         {
-            GameOver();
+            IsGameOver();
         }
         else
         {
-            nowHint.board=_bb;
+            nowHint.board=_board;
             nowHint.oneHint = hints[0];
             // The sprite is scaled to one cell of the grid, e.g. 1/8 by 1/8 on an 8 by 8 board.
-            nowHint.newSprite.scale=new Vector3(1f/_board.colum, 1f/_board.raw, 0.001f);
+            nowHint.newSprite.scale=new Vector3(1f/_board.columns, 1f/_board.rows, 0.001f);
             nowHint.UpdatePosition(hints[0]);
             hinting=false;
         }
@@ -230,16 +231,16 @@ public partial class BoardBuilder : MonoBehaviour
         Model.Move[] hints=_board.HintSolve();
         if(hints.Length==0)
         {
-            GameOver();
+            IsGameOver();
             return;
         }
         // Spins for two seconds of real time, so the main thread blocks and no frame renders
         // meanwhile.
         float time = Time.realtimeSinceStartup;
         while(Time.realtimeSinceStartup - time < 2){}
-        nowHint.board=_bb;
+        nowHint.board=_board;
         nowHint.oneHint = hints[0];
-        nowHint.newSprite.scale=new Vector3(1f/_board.colum, 1f/_board.raw, 0.001f);
+        nowHint.newSprite.scale=new Vector3(1f/_board.columns, 1f/_board.rows, 0.001f);
         nowHint.UpdatePosition(hints[0]);
         hinting=false;
         
@@ -613,5 +614,57 @@ public partial class BoardBuilder : MonoBehaviour
 		} else {
 			ShareScreenshot("WechatTimelineConversion");
 		}
+    }
+
+    /// <summary>
+    /// Reactor calls this once the board has settled after a swap. A cleared board ends the level; in
+    /// challenge mode it counts the cleared challenge and the next one follows. Blocks left with no swap
+    /// that makes a run end the game.
+    /// </summary>
+    public void BoardSettled()
+    {
+        if(isLevelClear) return;
+        foreach(Block[] column in _board.matrix)
+        {
+            foreach(Block block in column)
+            {
+                if(block.type!=0)
+                {
+                    if(_board.HintSolve().Length==0) IsGameOver();
+                    return;
+                }
+            }
+        }
+        isLevelClear=true;
+        if(isChallengeMode==true)
+        {
+            GameData.Instance.challengeLevel++;
+            ChallengeClear();
+            PlayNext();
+        }
+        else
+        {
+            LevelClear();
+        }
+    }
+
+    private void EnableButon()
+    {
+        SetButtons(true);
+    }
+
+    private void DisableButon()
+    {
+        SetButtons(false);
+    }
+
+    /// <summary>
+    /// Turns on or off the buttons of the current mode: buttons, or challageButtons in a challenge.
+    /// </summary>
+    private void SetButtons(bool on)
+    {
+        if(_bm==null) _bm=(ButtonManager)FindObjectOfType(typeof(ButtonManager));
+        foreach(ButtonManager.buttonType type in isChallengeMode ? challageButtons : buttons)
+            _bm.SetButton(type, on);
     }
 }

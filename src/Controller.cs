@@ -34,6 +34,28 @@ public class Controller : MonoBehaviour {
     }
 
     /// <summary>
+    /// A swipe on a block, one cell towards dx, dy: unless a swap is under way, the block swaps with the
+    /// neighbouring cell there, block or empty cell, and the move is counted.
+    /// </summary>
+    public void Swipe(Block block, int dx, int dy)
+    {
+        if (locked || block.type == 0) return;
+        for (int x = 0; x < _board.matrix.Length; x++)
+        {
+            for (int y = 0; y < _board.matrix[x].Length; y++)
+            {
+                if (_board.matrix[x][y] != block) continue;
+                if (x + dx < 0 || x + dx >= _board.matrix.Length || y + dy < 0 || y + dy >= _board.matrix[x].Length) return;
+                horizon = dx != 0;
+                directed = dx + dy < 0;
+                onemove = true;
+                StartCoroutine(Swap(x, y, x + dx, y + dy, directed ? -velocity : velocity));
+                return;
+            }
+        }
+    }
+
+    /// <summary>
     /// The model cells are swapped first; the loop then moves both blocks towards each other by
     /// v*0.1 each frame.
     /// </summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Model;
+using Lanroro;
 
 /// <summary>
 /// This is a singleton which stores all board info including level info and user record.
@@ -13,6 +14,32 @@ public partial class GameData:Singleton<GameData>
 	public bool[] packageDay;
     public int[] unlockStars;
     public PackageInfomation[] packageInfos;
+
+    public int LevelSelection = -1;
+    public int challengeLevel;
+    public bool ifAskReview;
+    public bool[] activedLight = new bool[0];
+
+    // The player's progress, saved under cache0.
+    private FastSecurityFile<UserData> progress = new FastSecurityFile<UserData>("UserData");
+
+    public int selectingPackage
+    {
+        get { return progress.content.selectingPackage; }
+        set { progress.content.selectingPackage = value; }
+    }
+
+    public int challengeHighScore
+    {
+        get { return progress.content.challengeHighScore; }
+        set { progress.content.challengeHighScore = value; }
+    }
+
+    public int challengeStars
+    {
+        get { return progress.content.challengeStars; }
+        set { progress.content.challengeStars = value; }
+    }
 	void Awake()
     {
         data=LevelData.data;
@@ -24,5 +51,47 @@ public partial class GameData:Singleton<GameData>
         if(PlayerPrefs.GetInt("ifAskReview") == 0) ifAskReview = true;
         else ifAskReview = false;
         if(activedLight.Length == 0) activedLight = new bool[10];
+    }
+
+    /// <summary>
+    /// Whether the player has opened this level; false for a level outside the packs.
+    /// </summary>
+    public bool HowUnlocked(int pack, int level)
+    {
+        if(pack < 0 || pack >= levels.Length || level < 0 || level >= levels[pack].Length) return false;
+        return Packages()[pack].levels[level].unlocked;
+    }
+
+    /// <summary>
+    /// Marks the level opened and saves the progress with it.
+    /// </summary>
+    public void scoreUpdate(int pack, int level)
+    {
+        Packages()[pack].levels[level].unlocked = true;
+        progress.Save();
+    }
+
+    /// <summary>
+    /// The progress of each pack. A new player has the first level of every pack open, and all of pack 8,
+    /// whose levels the first challenges take in order.
+    /// </summary>
+    private UserData.Package[] Packages()
+    {
+        if(progress.content.packages == null)
+        {
+            progress.content.packages = new UserData.Package[levels.Length];
+            for(int pack = 0; pack < levels.Length; pack++)
+            {
+                progress.content.packages[pack] = new UserData.Package();
+                progress.content.packages[pack].unlocked = true;
+                progress.content.packages[pack].levels = new UserData.Level[levels[pack].Length];
+                for(int level = 0; level < levels[pack].Length; level++)
+                {
+                    progress.content.packages[pack].levels[level] = new UserData.Level();
+                    progress.content.packages[pack].levels[level].unlocked = level == 0 || pack == 8;
+                }
+            }
+        }
+        return progress.content.packages;
     }
 }

@@ -37,7 +37,14 @@ public class Hint : MonoBehaviour
 	void Update () {
         
 	}
+    /// <summary>
+    /// Puts the hint on the board, half-way between the move's two cells.
+    /// </summary>
     public void UpdatePosition(Model.Move move)
     {
+        Transform first=board.matrix[move.x1][move.y1].transform;
+        Transform second=board.matrix[move.x2][move.y2].transform;
+        _cachedTransform.parent=board.transform;
+        _cachedTransform.position=(first.position + second.position) / 2;
     }
 }

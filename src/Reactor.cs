@@ -21,71 +21,52 @@ public class Reactor : MonoBehaviour {
 
     public  void UpdateBoardMark()
     {
-        StartCoroutine(Mark());
+        StartCoroutine(Settle());
+	}
+
+	/// <summary>
+	/// Runs Mark until the board has settled, then lets BoardBuilder end the level or the game.
+	/// </summary>
+	IEnumerator Settle()
+	{
+		yield return StartCoroutine(Mark());
+		boardB.BoardSettled();
 	}
 
 	IEnumerator Mark()
 	{
-		Block[,] matrix;
+		Block[][] matrix;
 		
-		int tempType;
-		int temp;
-		int count;
 		bool tempStable;
-		int [][] drops;	
+		List<Block> drops;
 		while(true)
 		{
 			tempStable=true;
 			matrix=board.matrix;
-			// Scans an 8-wide grid; the step wraps x modulo 8 and y modulo 10.
-			for(int y=0; y<8; y++)
-				for(int x=0; x<8; x++)
+			// Every block that stands in a run of three and more of its type, across or down, clears;
+			// runs that cross clear together.
+			drops=new List<Block>();
+			for(int y=0; y<board.rows; y++)
+				for(int x=0; x<board.columns; x++)
 				{
-					temp=1;tempType=0;count=0;
-					// Type 0 marks an empty cell; these are skipped both as start cells and along
-					// the path.
-					if(matrix[x, y].type==0) continue;
-					while((x+temp)%8!=x && (y+temp)%10!=y)
-					{
-						if(matrix[(x+temp)%8, (y+temp)%10].type==0) { ++temp; continue; }
-						drops=new int[2][];
-						drops[0]=new int[2];
-						drops[1]=new int[2];
-						if(tempType==0)
-						{
-							tempType=matrix[x, y].type;
-							drops[0][0]=x;
-							drops[0][1]=y;
-							count++;
-						}
-						if(matrix[(x+temp)%8, (y+temp)%10].type==tempType)//drop
-						{
-							drops[count][0]=(x+temp)%8;
-							drops[1][1]=(y+temp)%10;
-							count++;
-							// Three matching cells clear; the board is checked again after each
-							// drop.
-							if(count>=3)                        
-							{
-								for(int i=0; i<count; i++)
-								{
-									board.matrix[drops[i][0]][drops[i][1]].type=0;
-									board.matrix[drops[i][0]][drops[i][1]].stable=false;
-								}
-								tempStable=false;
-								yield return StartCoroutine(_Wait(0.3f)); 
-								break;
-							}
-						}
-						++temp;
-					}
-                     
+					// Type 0 marks an empty cell; it is never part of a run.
+					if(board.InRun(x, y)) drops.Add(matrix[x][y]);
 				}
+			if(drops.Count>0)
+			{
+				foreach(Block drop in drops)
+				{
+					drop.type=0;
+					drop.stable=false;
+				}
+				tempStable=false;
+				yield return StartCoroutine(_Wait(0.3f)); 
+			}
 			// A pass without any clear marks every block still present as stable and ends the
 			// loop.
 			if(tempStable==true)
 			{
-				foreach(Block block in board.matrix) if(block.type!=0) block.stable=true;
+				foreach(Block[] column in board.matrix) foreach(Block block in column) if(block.type!=0) block.stable=true;
 				yield break;
 			}
 			yield return  StartCoroutine(_Drop());
@@ -110,12 +91,12 @@ public class Reactor : MonoBehaviour {
 			iTween.MoveAdd(board.matrix[board.matrixX[block] - 1][board.matrixY[block] - 1].gameObject, new Vector3(0, -1, 0), 0.4f);
 		}
 		yield return new WaitForSeconds(0.4f);
-		for(int i = 0; i < board.matrixX.Length; ++i)
+		for(int i = 0; i < board.columns; ++i)
 		{
 			if(board.matrix[i][0].type != 0)
 				ifClear = false;
 		}
-		// If row 0 has nothing left, the board refills rather than compacting.
+		// If row 0 has nothing left, the board refills it rather than compacting.
 		if(ifClear)
 		{
         	Refill();
@@ -126,10 +107,10 @@ public class Reactor : MonoBehaviour {
 			while (true)
 			{
 				bool done = true ;
-				 for (int i = 0; i < board.colum; i++)
+				 for (int i = 0; i < board.columns; i++)
 				 {
 				 	float second=0f;
-					for(int j=1;j<board.raw;j++)
+					for(int j=1;j<board.rows;j++)
 					{
 						// NumOfZero is the count of empty cells below (i,j); that count is the
 						// drop distance.
@@ -139,10 +120,11 @@ public class Reactor : MonoBehaviour {
 						iTween.MoveUpdate(board.matrix[i][j].gameObject, new Vector3(0, -NumOfZero( board,i,j ), 0), 0.5f);
 	
 						if(!sfxPlayer.isPlaying)sfxPlayer.PlayOneShot(boxDrop);
-				 		int temp = board.matrix[i][j].type;
-				 		board.matrix[i][j - NumOfZero(board, i, j)] = board.matrix[i][j];
-				 		board.matrix[i][j].type = temp;
-			            ReSetMatrixXY(i + 1, j + 1, i + 1, j - NumOfZero(board,i,j) + 1);
+				 		int temp = NumOfZero(board, i, j);
+				 		Block empty = board.matrix[i][j - temp];
+				 		board.matrix[i][j - temp] = board.matrix[i][j];
+				 		board.matrix[i][j] = empty;
+			            ReSetMatrixXY(i + 1, j + 1, i + 1, j - temp + 1);
 	
 						yield return new WaitForSeconds(0.001f);
 					}
@@ -174,6 +156,31 @@ public class Reactor : MonoBehaviour {
                 board.matrixY[i] = y2;
             }
     }
+
+	/// <summary>
+	/// Row 0 is empty. With nothing left the board is cleared; blocks that still stand above the empty
+	/// row fall to the bottom of their columns, and Mark looks for runs again.
+	/// </summary>
+	void Refill()
+	{
+		for(int i = 0; i < board.columns; i++)
+		{
+			int bottom = 0;
+			for(int j = 0; j < board.rows; j++)
+			{
+				if(board.matrix[i][j].type == 0) continue;
+				if(j != bottom)
+				{
+					Block empty = board.matrix[i][bottom];
+					iTween.MoveUpdate(board.matrix[i][j].gameObject, empty.transform.position, 0.5f);
+					board.matrix[i][bottom] = board.matrix[i][j];
+					board.matrix[i][j] = empty;
+					ReSetMatrixXY(i + 1, j + 1, i + 1, bottom + 1);
+				}
+				bottom++;
+			}
+		}
+	}
 
 	/// <summary>
 	/// Counts empty cells in column x below row y.

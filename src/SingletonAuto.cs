@@ -12,8 +12,32 @@ public class SingletonAuto<T>  : MonoBehaviour where T : MonoBehaviour
 	public SingletonAuto()
 	{ }
 	
-	static object _lock = null;
+	static object _lock = new object();
+
+	/// <summary>
+	/// The T in the scene, or a new GameObject carrying one; null once the instance has been destroyed on
+	/// quitting.
+	/// </summary>
+	public static T instance
+	{
+		get
+		{
+			if (applicationIsQuitting) return null;
+			lock (_lock)
+			{
+				if (_instance == null)
+				{
+					_instance = (T)FindObjectOfType(typeof(T));
+					if (_instance == null)
+						_instance = new GameObject(typeof(T).Name).AddComponent<T>();
+				}
+				return _instance;
+			}
+		}
+	}
 	
 	public virtual void OnDestroy()
-	{}
+	{
+		applicationIsQuitting = true;
+	}
 }

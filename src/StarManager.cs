@@ -5,6 +5,10 @@ public class StarManager : MonoBehaviour {
 	public float starMaxSize;
 	public float starScaleTime;
 	public GameObject[] stars;
+
+	void Start() {
+		StartCoroutine(starAnimation());
+	}
 	
 	IEnumerator bigup(GameObject star){
 		bool check = true;

@@ -126,7 +126,7 @@ public class TextManager : MonoBehaviour {
     /// </summary>
     public void UpdateLevel()
     {
-        level.Num = GameData.Instance.selectingPackage;
+        level.Num = 0;
         level.text += "-";
         level.Num += GameData.Instance.LevelSelection;
         level.text = GameData.Instance.packageInfos[GameData.Instance.selectingPackage].trueName;

@@ -23,4 +23,10 @@ public class EasySerializer {
 }
 
 public sealed class VersionDeserializationBinder : SerializationBinder {
+	/// <summary>
+	/// Binds a saved type to the type of the same name in the running assembly, whatever version saved it.
+	/// </summary>
+	public override System.Type BindToType(string assemblyName, string typeName) {
+		return System.Type.GetType(typeName + ", " + typeof(VersionDeserializationBinder).Assembly.FullName);
+	}
 }

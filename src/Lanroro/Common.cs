@@ -25,6 +25,18 @@ namespace Lanroro {
 		}
 	
 		//--------------------------------------------
+		/// <summary>
+		/// Set once the player has paid for the removal of ads.
+		/// </summary>
+		public static bool isAdFree;
+
+		/// <summary>
+		/// The address configs are fetched from; empty when the config names none.
+		/// </summary>
+		public string server {
+			get { return content == null || content.server == null ? "" : content.server; }
+		}
+
 		// While configs initialized complete this value will be set to true.
 		public static bool configsInitialized;
 
@@ -42,7 +54,14 @@ namespace Lanroro {
 		public static string countryCode;
 		public static bool fetchingCountryCode = false;
 
+		/// <summary>
+		/// Makes the cache0 and cache1 folders that saved files and configs go in, and hands the Flurry key
+		/// to FlurryManager.
+		/// </summary>
 		protected override void Setup() {
+			System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/cache0");
+			System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/cache1");
+			FlurryManager.apiKey = content.flurry;
 		}
 
 		public static void SavePersistFile(string name, string text) {

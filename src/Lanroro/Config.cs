@@ -7,6 +7,12 @@ using LitJson;
 namespace Lanroro {
 	public abstract partial class Config<T, Y> : SingletonAuto<T> where T : MonoBehaviour where Y : class {
 		public string configName;
+
+		/// <summary>
+		/// The plugin class, Lanroro.&lt;plugin&gt;, whose Register binds this config's hooks.
+		/// </summary>
+		public string plugin;
+		public bool threadSafe;
 		
 		public bool readFromStreaming;
 		public bool readFormPersist  ;
@@ -27,6 +33,7 @@ namespace Lanroro {
 					Common.configsInitialized = true;
 				}
 			} else {
+				RegisterPlugin(plugin);
 				readFromStreaming    = true; ReadConfig1();
 				readFormPersist	  	 = true; ReadConfig2();
 				readFromRemote	 	 = true; Common.instance.StartCoroutine(ReadConfig());
@@ -123,6 +130,40 @@ namespace Lanroro {
 		}
 
 		protected void RegisterPlugin(string pluginName) {
+			if (string.IsNullOrEmpty(pluginName)) {
+				return;
+			}
+
+			Type pluginType = Type.GetType("Lanroro." + pluginName);
+
+			if (pluginType == null) {
+				Debug.LogWarning("No plugin named " + pluginName);
+				return;
+			}
+
+			pluginType.GetMethod("Register").Invoke(null, null);
+		}
+
+		/// <summary>
+		/// Fetches the config from Common's server, as plain JSON at server/configName.json; with no server
+		/// it ends at once.
+		/// </summary>
+		System.Collections.IEnumerator ReadConfig() {
+			string server = Common.instance.server;
+
+			if (server == "") {
+				yield break;
+			}
+
+			WWW www = new WWW(server + "/" + configName + ".json");
+			yield return www;
+
+			if (www.error != null) {
+				Debug.LogWarning(configName + ": " + www.error);
+				yield break;
+			}
+
+			OnServerFetched(www.text);
 		}
 		
 		private void OnServerFetched(string configs) {

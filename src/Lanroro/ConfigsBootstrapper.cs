@@ -16,7 +16,7 @@ namespace Lanroro {
 		public 	GameObject common;
 		public 	GameObject autoStarts;
 		
-		public static int preLevel = 0;
+		public static int preLevel = -1;
 		
 		public static void LoadConfigs(int level) {
 			// Each level loads once and only in rising order: after level 2, calls for 1 or 2

@@ -64,8 +64,27 @@ namespace Lanroro {
     /// </summary>
     [Serializable]
     public class GameCenterPool {
-        public Queue< ScoreRecord >       scores;
-        public Queue< AchievementRecord > achievements;
+        public PoolQueue< ScoreRecord >       scores       = new PoolQueue< ScoreRecord >();
+        public PoolQueue< AchievementRecord > achievements = new PoolQueue< AchievementRecord >();
+    }
+
+    /// <summary>
+    /// A first-in, first-out queue that LitJson saves and reads back as a JSON array.
+    /// </summary>
+    public class PoolQueue<T> : List<T> {
+        public void Enqueue(T item) {
+            Add(item);
+        }
+
+        public T Peek() {
+            return this[0];
+        }
+
+        public T Dequeue() {
+            T item = this[0];
+            RemoveAt(0);
+            return item;
+        }
     }
     #endregion
     
@@ -155,6 +174,11 @@ namespace Lanroro {
         }
         
         protected override void Setup() {
+            poolFile      = new FastSecurityFile<GameCenterPool>("GameCenterPool");
+            delayPoolFile = new FastSecurityFile<GameCenterPool>("GameCenterDelayPool");
+            cacheFile     = new FastSecurityFile<GameCenterCache>("GameCenterCache");
+            records       = cacheFile.content.records ?? new Dictionary<string, GameCenterRecord>();
+
             if (_SetupGameCenter != null) {
                 _SetupGameCenter(gameObject.name, content);
             }
@@ -225,6 +249,26 @@ namespace Lanroro {
             	    FlushReports(false);
             	    
             	    _ReportAchievement(achievementId, progress);
+            	}
+            }
+        }
+
+        public void ReportScore(string leaderboardId, int score, bool asc) {
+            ReportScore(leaderboardId, score, asc, false);
+        }
+
+        /// <summary>
+        /// Sent like ReportAchievement: only when a reporter is bound and a network is reachable, after
+        /// the queued failures; otherwise the report is dropped.
+        /// </summary>
+        public void ReportScore(string leaderboardId, int score, bool asc, bool needMerge) {
+            if (_ReportScore != null)
+            {
+            	if (Application.internetReachability != NetworkReachability.NotReachable)
+            	{
+            	    FlushReports(false);
+
+            	    _ReportScore(leaderboardId, score, asc);
             	}
             }
         }

@@ -7,11 +7,11 @@ namespace Lanroro {
         public static GameCenterConfig config;
 
         /// <summary>
-        /// _SetupGameCenter is not bound here, so target and config stay unset unless
-        /// SetupGameCenter is called directly.
+        /// SetupGameCenter keeps the GameCenter object's name, where a login answers back.
         /// </summary>
         public static void Register() 
         {
+            GameCenter._SetupGameCenter = SetupGameCenter;
             GameCenter._ShowLeaderboardUI = ShowLeaderboardUI;
             GameCenter._ShowAchievementsUI = ShowAchievementsUI;
 
@@ -49,32 +49,24 @@ namespace Lanroro {
         }
 
         /// <summary>
-        /// The identifier is looked up in config.leaderboards inside the login callback, so config
-        /// must be set first.
+        /// Signs in, then reports the score to the platform under the identifier given.
         /// </summary>
         public static void ReportScore(string identifier, int score, bool asc) 
         {
             Login(delegate(bool success)
             {
-                ReportScore(
-                    config.leaderboards[identifier],
-                    score,
-                    asc
-                );
+                UnityEngine.Social.ReportScore(score, identifier, null);
             });
         }
 
         /// <summary>
-        /// The identifier is looked up in config.achievements, with the same requirement on config.
+        /// Signs in, then reports the progress to the platform under the identifier given.
         /// </summary>
         public static void ReportAchievement(string identifier, float progress) 
         {
             Login(delegate(bool success)
             {
-                ReportAchievement(
-                    config.achievements[identifier],
-                    progress
-                );
+                UnityEngine.Social.ReportProgress(identifier, progress, null);
             });
         }
 

@@ -78,8 +78,15 @@ namespace Lanroro {
         		string content  = ((KeyValuePair<string,JsonData>)tuple).Value.ToString();
 
                 // Every key marked true in fieldTypes must also appear here, or
-                // ApplyLocalizeProfile throws KeyNotFoundException.
-                dict[classExp] = content;
+                // ApplyLocalizeProfile throws KeyNotFoundException. The entry's text names the
+                // profile's objects: every value whose key is that text.
+                List<object> objects = new List<object>();
+                for (int i = 0; i < currentObjectProfile.keys.Count; i++) {
+                    if (currentObjectProfile.keys[i] == content) {
+                        objects.Add(currentObjectProfile.values[i]);
+                    }
+                }
+                dict[classExp] = objects.ToArray();
 			}
         }
 		

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The challenge mode panel.
+/// </summary>
+public class ChallengeMode : MonoBehaviour
+{
+}

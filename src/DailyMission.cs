@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The daily mission panel.
+/// </summary>
+public class DailyMission : MonoBehaviour
+{
+}

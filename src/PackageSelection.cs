@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The pack selection screen.
+/// </summary>
+public class PackageSelection : MonoBehaviour
+{
+}
