@@ -217,7 +217,7 @@ namespace Example
             builder.ls = selection;
             builder.guides = new[] { Add("Guide2").AddComponent<tk2dUIToggleButton>(), Add("Guide3").AddComponent<tk2dUIToggleButton>(), Add("Guide6").AddComponent<tk2dUIToggleButton>() };
             builder.buttons = (ButtonManager.buttonType[])System.Enum.GetValues(typeof(ButtonManager.buttonType));
-            builder.challageButtons = new[] { ButtonManager.buttonType.Reset, ButtonManager.buttonType.PlayNext, ButtonManager.buttonType.ShowLeaderBoard, ButtonManager.buttonType.ShowAchievement };
+            builder.challageButtons = new[] { ButtonManager.buttonType.ShowLeaderBoard, ButtonManager.buttonType.ShowAchievement };
             builder.typeSwitch = new[] { 1, 2, 3, 4, 5 };
             // The board is laid out for the pack the player had selected.
             builder.package = data.selectingPackage;

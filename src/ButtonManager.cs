@@ -11,8 +11,6 @@ public class ButtonManager : MonoBehaviour
         StartHint,
         StepHint,
         DestroyHint,
-        Reset,
-        PlayNext,
         EarnHintHelp,
         ShowLeaderBoard,
         ShowAchievement

@@ -113,8 +113,8 @@ public class Reactor : MonoBehaviour {
 					for(int j=1;j<board.rows;j++)
 					{
 						// NumOfZero is the count of empty cells below (i,j); that count is the
-						// drop distance.
-						if( NumOfZero(board, i, j) == 0)	continue ;
+						// drop distance of a block. An empty cell does not fall.
+						if( board.matrix[i][j].type == 0 || NumOfZero(board, i, j) == 0)	continue ;
 						done = false ;
 		                second += Time.deltaTime;
 						iTween.MoveUpdate(board.matrix[i][j].gameObject, new Vector3(0, -NumOfZero( board,i,j ), 0), 0.5f);

@@ -48,7 +48,11 @@ namespace UnityEngine
         /// <summary>Empties the scene and the engine's clocks, and reads PlayerPrefs from dataPath again.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+            foreach (GameObject go in objects.ToArray())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();

@@ -1,0 +1,87 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+// Issue 4: swipes, runs that clear, falling blocks, level clear, game over, next and replay.
+public class PlayTests
+{
+    [Fact]
+    public void ASwipeSwapsTheBlockWithItsNeighbourAndCountsTheMove()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 2", "swipe 2 0 right");
+        Assert.Equal("....\n1...\n2...\n1...\n12.2\n", scene.BoardText());
+        Assert.Equal("1", scene.Label("MoveLabel"));
+        Assert.False(scene.controller.locked);
+    }
+
+    [Fact]
+    public void RunsOfFourAndRunsAcrossAndDownClearTogether()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 0");
+        scene.Lay(".3..", ".3..", "42..", "2322").Do("swipe 1 0 up");
+        Assert.Equal("....\n....\n....\n....\n4...\n", scene.BoardText());
+    }
+
+    [Fact]
+    public void BlocksFallTwoCellsIntoTheGapsOfTwoClearedRows()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 0");
+        scene.Lay("4...", "1121", "2212").Do("swipe 2 0 up");
+        Assert.Equal("....\n....\n....\n....\n4...\n", scene.BoardText());
+    }
+
+    [Fact]
+    public void ASwapIntoAnEmptyCellMovesTheBlockWithoutAFall()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 0");
+        scene.Lay("...1", "11.1").Do("swipe 3 1 left");
+        Assert.Equal("....\n....\n....\n..1.\n11.1\n", scene.BoardText());
+        Assert.False(scene.Showing("GameOver"));
+    }
+
+    [Fact]
+    public void ClearingTheBoardEndsTheLevelAndSavesTheProgress()
+    {
+        Social.Reset();
+        string folder = Play.NewFolder();
+        Scene scene = Scene.Load(folder).Do("tap PlayLevel 0 0", "swipe 3 0 left");
+        Assert.True(scene.Showing("LevelClear"));
+        Assert.False(scene.objects["StartHint"].GetComponent<tk2dUIItem>().enabled);
+        Assert.Equal(100.0, Social.achievements["level_1"]);
+        Assert.Contains("AppFlood.SpendPoints 5", Engine.reports);
+
+        scene.Do("tap LevelClearEnd");
+        Assert.False(scene.Showing("MoveStar0"));
+        Assert.True(scene.Showing("HUDLevelClear"));
+
+        scene.Do("tap PlayNext");
+        Assert.Equal("Meadow-2", scene.Label("LevelLabel"));
+        Assert.True(Scene.Load(folder).data.HowUnlocked(0, 1));
+    }
+
+    [Fact]
+    public void ADeadBoardEndsTheGame()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 1", "swipe 2 0 right");
+        Assert.False(scene.Showing("GameOver"));
+        scene.Do("swipe 2 0 right");
+        Assert.Equal("....\n....\n....\n....\n...1\n", scene.BoardText());
+        Assert.True(scene.Showing("GameOver"));
+        Assert.False(scene.objects["StartHint"].GetComponent<tk2dUIItem>().enabled);
+    }
+
+    [Fact]
+    public void NextAfterAPacksLastLevelOpensTheNextPackAndResetReplays()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 2", "tap PlayNext");
+        Assert.Equal("River-1", scene.Label("LevelLabel"));
+        Assert.Equal("....\n....\n2...\n2...\n1211\n", scene.BoardText());
+
+        scene.Do("swipe 1 0 left", "tap Reset");
+        Assert.Equal("0", scene.Label("MoveLabel"));
+        Assert.Equal("....\n....\n2...\n2...\n1211\n", scene.BoardText());
+
+        scene.Do("tap PlayLevel 8 1", "tap PlayNext");
+        Assert.Equal("Meadow-1", scene.Label("LevelLabel"));
+    }
+}
