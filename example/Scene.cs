@@ -205,7 +205,7 @@ namespace Example
 
             GameObject hintPrefab = Engine.Prefab("Hint");
             Hint hint = hintPrefab.AddComponent<Hint>();
-            hintPrefab.AddComponent<tk2dSprite>();
+            hint.newSprite = hintPrefab.AddComponent<tk2dSprite>();
             hint.board = board;
             builder.hintPrefab = hint;
             GameObject taggedHint = Add("ChallengeHintMark");

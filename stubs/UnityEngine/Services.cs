@@ -294,11 +294,17 @@ namespace UnityEngine
             Write("error: ", message);
         }
 
+        /// <summary>An exception thrown again from the same place, as a message does every frame, is logged once.</summary>
         public static void LogException(Exception e)
         {
+            string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+            if (text == lastException) return;
+            lastException = text;
             Engine.errors.Add(e.GetType().Name + ": " + e.Message);
-            Write("exception: ", e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            Write("exception: ", text);
         }
+
+        static string lastException;
 
         static void Write(string kind, object message)
         {
