@@ -422,7 +422,7 @@ public partial class BoardBuilder : MonoBehaviour
         gameover.SetActive(false);
         levelclear.SetActive(false);
         EnableButon();
-        Build();
+        RandomChallenge();
     }
 
     /// <summary>

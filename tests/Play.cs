@@ -8,9 +8,13 @@ using UnityEngine;
 /// <summary>Loads the example's scene on a fresh data folder and plays commands on it.</summary>
 static class Play
 {
+    /// <summary>The scene on a new data folder, started, with what the stand-ins reported at the start cleared.</summary>
     public static Scene Fresh()
     {
-        return Scene.Load(NewFolder());
+        Scene scene = Scene.Load(NewFolder());
+        scene.Settle();
+        Engine.reports.Clear();
+        return scene;
     }
 
     public static string NewFolder()
