@@ -89,6 +89,13 @@ namespace Example
             Add("AutoLoadConfigs").AddComponent<AutoLoadConfigs>().configsLevel = 0;
             Add("ConfigsBootstrapper").AddComponent<ConfigsBootstrapper>().nextLevel = 1;
             Add("LocalizationManager").AddComponent<LocalizationManager>();
+            LocalizeGameObject title = Add("TitleLocalizer").AddComponent<LocalizeGameObject>();
+            title.fieldTypeStr = "{\"title\": true}";
+            title.languages = new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.French };
+            title.profiles = new List<string> { "{\"title\": \"TitleObjects\"}", "{\"title\": \"TitleObjects\"}" };
+            GameObject titleLabel = Add("Title");
+            LocalizeObjectProfile titleObjects = new LocalizeObjectProfile { keys = new List<string> { "TitleObjects" }, values = new List<Object> { titleLabel } };
+            title.objectProfiles = new List<LocalizeObjectProfile> { titleObjects, titleObjects };
             Add("SoundManager").AddComponent<SoundManager>();
             Add("AutoBGM").AddComponent<AutoBGM>();
             Add("AutoSFX").AddComponent<AutoSFX>();
