@@ -49,24 +49,26 @@ namespace Lanroro {
         }
 
         /// <summary>
-        /// Signs in, then reports the score to the platform under the identifier given.
+        /// Signs in, then reports the score to the platform. Registered itself, it looks the identifier
+        /// up in config.leaderboards; GameCenterIOS, which sets no config here, hands in platform ids.
         /// </summary>
         public static void ReportScore(string identifier, int score, bool asc) 
         {
             Login(delegate(bool success)
             {
-                UnityEngine.Social.ReportScore(score, identifier, null);
+                UnityEngine.Social.ReportScore(score, config == null ? identifier : config.leaderboards[identifier], null);
             });
         }
 
         /// <summary>
-        /// Signs in, then reports the progress to the platform under the identifier given.
+        /// Signs in, then reports the progress to the platform, looking the identifier up in
+        /// config.achievements as ReportScore does.
         /// </summary>
         public static void ReportAchievement(string identifier, float progress) 
         {
             Login(delegate(bool success)
             {
-                UnityEngine.Social.ReportProgress(identifier, progress, null);
+                UnityEngine.Social.ReportProgress(config == null ? identifier : config.achievements[identifier], progress, null);
             });
         }
 
