@@ -1,7 +1,8 @@
 // Stand-ins for the outside services the game calls: AppFlood (offer wall, leaderboard wall, points),
 // CustomerData (share to friends), WeChatController (WeChat share), the share SDK (ShareManager and
 // AppSharingContent), GPayUtil (payments: the currency prefix of this machine's culture; it sells nothing,
-// so a purchase answers unpaid), Vungle (video ads), Flurry (analytics) and its logger. None reaches a
+// so a purchase answers unpaid), Vungle (video ads), Flurry (analytics) and its logger, the Game Center
+// plug-in's SocialPlugin, and the effect tool's renderer helpers (FxmTestMakerMain). None reaches a
 // service: each records the call through Engine.Report.
 using System;
 using System.Collections.Generic;

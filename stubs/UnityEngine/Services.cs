@@ -301,7 +301,7 @@ namespace UnityEngine
             if (text == lastException) return;
             lastException = text;
             Engine.errors.Add(e.GetType().Name + ": " + e.Message);
-            Write("exception: ", text);
+            Write("exception: ", e.GetType().Name + ": " + e.Message + "\n" + (e.StackTrace ?? "").Split('\n')[0]);
         }
 
         static string lastException;
