@@ -50,11 +50,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T GetComponentInParent<T>() where T : Component
-        {
-            return (T)GetComponentInParent(typeof(T));
-        }
-
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             owner.SendMessage(methodName, value, options);
@@ -90,19 +85,9 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             Engine.Invoke(this, methodName, time);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -212,11 +197,6 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(rotation) * (point - position);
             Vector3 scale = lossyScale;
             return new Vector3(Divide(local.x, scale.x), Divide(local.y, scale.y), Divide(local.z, scale.z));
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            localPosition += translation;
         }
 
         static float Divide(float value, float by)

@@ -135,12 +135,6 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>True while a coroutine or an Invoke is still pending.</summary>
-        public static bool Busy
-        {
-            get { return coroutines.Exists(c => !c.done) || invokes.Count > 0; }
-        }
-
         /// <summary>True while a coroutine that the script started is still pending.</summary>
         public static bool HasCoroutines(MonoBehaviour owner)
         {

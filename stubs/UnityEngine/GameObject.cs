@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool keptAcrossLoads;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
@@ -142,11 +141,6 @@ namespace UnityEngine
             foreach (GameObject go in Engine.SceneObjects())
                 if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
         }
     }
 

@@ -9,11 +9,9 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0f) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -39,16 +37,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
         }
-    }
-
-    public struct Vector2
-    {
-        public float x, y;
-
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
     }
 
     public struct Quaternion
@@ -153,6 +141,5 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     }
 }

@@ -68,11 +68,6 @@ namespace UnityEngine
             return clone;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
-        }
-
         public static void Destroy(Object o)
         {
             Destroy(o, 0f);
@@ -101,17 +96,9 @@ namespace UnityEngine
             return null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new()
-        {
-            return new T();
-        }
     }
 }

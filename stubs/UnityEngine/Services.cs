@@ -26,12 +26,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
+        static readonly System.Random random = new System.Random();
 
         /// <summary>An int from min up to, not including, max.</summary>
         public static int Range(int min, int max)
@@ -45,10 +40,6 @@ namespace UnityEngine
             return min + (float)random.NextDouble() * (max - min);
         }
 
-        public static float value
-        {
-            get { return (float)random.NextDouble(); }
-        }
     }
 
     public static class Input
@@ -97,7 +88,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s:" + value); }
 
         public static int GetInt(string key, int defaultValue = 0)
@@ -106,23 +96,9 @@ namespace UnityEngine
             return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string v = Get(key, "f:");
-            return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Get(key, "s:") ?? defaultValue;
-        }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
         }
 
         public static void Save()
@@ -169,6 +145,11 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A sound placeholder: a name; nothing is heard.</summary>
+    public class AudioClip : Object
+    {
+    }
+
     public class TextAsset : Object
     {
         public byte[] bytes { get; internal set; }
@@ -184,11 +165,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A sound placeholder: a name and a length; nothing is heard.</summary>
-    public class AudioClip : Object
-    {
-        public float length { get; internal set; }
-    }
+
 
     public class AudioSource : Behaviour
     {
@@ -252,7 +229,6 @@ namespace UnityEngine
 
     public class GUIText : Behaviour
     {
-        public string text = "";
     }
 
     /// <summary>Reads file:// addresses at once; any other address answers an error, as there is no network.</summary>

@@ -10,11 +10,6 @@ public class tk2dSprite : MonoBehaviour
     public Vector3 scale = Vector3.one;
     public Color color = Color.white;
 
-    public void SetSprite(string name)
-    {
-        spriteName = name;
-    }
-
     public void SetSprite(string name, string collectionName)
     {
         spriteName = name;
