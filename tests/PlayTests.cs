@@ -84,4 +84,21 @@ public class PlayTests
         scene.Do("tap PlayLevel 8 1", "tap PlayNext");
         Assert.Equal("Meadow-1", scene.Label("LevelLabel"));
     }
+
+    [Fact]
+    public void EveryShippedLevelIsClearedByItsMoves()
+    {
+        Scene scene = Play.Fresh();
+        for (int pack = 0; pack < scene.data.levels.Length; pack++)
+            for (int level = 0; level < scene.data.levels[pack].Length; level++)
+            {
+                scene.Do("tap PlayLevel " + pack + " " + level);
+                foreach (Model.Move move in scene.data.levels[pack][level].moves)
+                {
+                    string way = move.x2 > move.x1 ? "right" : move.x2 < move.x1 ? "left" : move.y2 > move.y1 ? "up" : "down";
+                    scene.Do("swipe " + move.x1 + " " + move.y1 + " " + way);
+                }
+                Assert.True(scene.Showing("LevelClear"), "pack " + pack + " level " + level);
+            }
+    }
 }
