@@ -20,10 +20,7 @@ namespace Example
         public Controller controller;
         public Reactor reactor;
         public TextManager text;
-        public ButtonManager buttons;
         public tk2dUIItem button;
-        public Shop shop;
-        public LoadShop loadShop;
         public HintEffect hintEffect;
 
         public static readonly string[] packNames = { "Meadow", "River", "Forest", "Hills", "Canyon", "Glacier", "Desert", "Volcano", "Challenge" };
@@ -113,7 +110,7 @@ namespace Example
             controller = boardObject.AddComponent<Controller>();
             reactor = boardObject.AddComponent<Reactor>();
             LevelSelection selection = boardObject.AddComponent<LevelSelection>();
-            buttons = boardObject.AddComponent<ButtonManager>();
+            ButtonManager buttons = boardObject.AddComponent<ButtonManager>();
             AudioSource sfx = boardObject.AddComponent<AudioSource>();
             selection.challengePanel = Add("ChallengePanel", boardT, false);
 
@@ -189,8 +186,8 @@ namespace Example
             builder.hudManager = hud;
 
             GameObject shopObject = Add("Shop", null, false);
-            shop = shopObject.AddComponent<Shop>();
-            loadShop = shopObject.AddComponent<LoadShop>();
+            Shop shop = shopObject.AddComponent<Shop>();
+            LoadShop loadShop = shopObject.AddComponent<LoadShop>();
             loadShop.shop = shop;
             shop.hintPricePanel = Add("Prices", shopObject.transform);
             for (int i = 1; i <= 5; i++)
