@@ -83,8 +83,7 @@ namespace Example
             return null;
         }
 
-        /// <summary>A button that sends its method to the board object; a level button also selects its
-        /// level in GameData.</summary>
+        /// <summary>A button that sends its method to the board object.</summary>
         static string Tap(Scene scene, string[] words)
         {
             string name = words[1];
@@ -100,11 +99,6 @@ namespace Example
                 object[] call = values.ToArray();
                 if (parameters.Length == 1 && parameters[0].ParameterType == typeof(tk2dUIItem)) call = new object[] { scene.button };
                 else if (parameters.Length != values.Count) continue;
-                if (name == "PlayLevel")
-                {
-                    scene.data.selectingPackage = (int)values[0];
-                    scene.data.LevelSelection = (int)values[1];
-                }
                 try
                 {
                     method.Invoke(scene.builder, call);
@@ -146,7 +140,7 @@ namespace Example
             output.Write(scene.BoardText());
             output.WriteLine("level: " + scene.Label("LevelLabel") + "  move: " + scene.Label("MoveLabel") + "  hints: " + scene.Label("HintLabel1"));
             List<string> showing = new List<string>();
-            foreach (string panel in new[] { "GameOver", "LevelClear", "HUDLevelClear", "Shop", "ChallengePanel", "FirstChallengeText", "SecondChallengeText", "Guide2", "Guide3", "Guide6" })
+            foreach (string panel in new[] { "GameOver", "LevelClear", "HUDLevelClear", "Shop", "ChallengePanel", "FirstChallengeText", "SecondChallengeText", "Guide2", "Guide3", "Guide6", "Ring" })
                 if (scene.Showing(panel) && (!panel.StartsWith("Guide") || scene.objects[panel].GetComponent<tk2dUIToggleButton>().IsOn))
                     showing.Add(panel);
             if (scene.builder.nowHint != null && scene.builder.nowHint.oneHint != null)

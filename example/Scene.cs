@@ -32,7 +32,12 @@ namespace Example
             Engine.Reset();
             Scene scene = new Scene();
             scene.Make();
-            foreach (GameObject root in scene.roots) root.SetActive(true);
+            foreach (GameObject root in scene.roots)
+            {
+                // The board is laid out for the pack the player had selected, once GameData has read the progress.
+                if (root == scene.boardObject) scene.builder.package = scene.data.selectingPackage;
+                root.SetActive(true);
+            }
             return scene;
         }
 
@@ -223,8 +228,6 @@ namespace Example
             builder.buttons = (ButtonManager.buttonType[])System.Enum.GetValues(typeof(ButtonManager.buttonType));
             builder.challageButtons = new[] { ButtonManager.buttonType.ShowLeaderBoard, ButtonManager.buttonType.ShowAchievement };
             builder.typeSwitch = new[] { 1, 2, 3, 4, 5 };
-            // The board is laid out for the pack the player had selected.
-            builder.package = data.selectingPackage;
         }
 
         Block BlockPrefab()

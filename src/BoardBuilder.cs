@@ -99,6 +99,9 @@ public partial class BoardBuilder : MonoBehaviour
 		}
 		if(textManager!=null)textManager.UpdateLevel();
 		isLevelClear = false;
+		hudLevelClear.gameObject.SetActive(false);
+		// The last board's hint goes with it.
+		if(nowHint!=null) nowHint.oneHint = null;
 		// When the challenge panel is open, every child of RightBoard is destroyed so the previous
 		// challenge leaves nothing behind.
 		if(ls.challengePanel.activeInHierarchy == true){
@@ -340,6 +343,8 @@ public partial class BoardBuilder : MonoBehaviour
     public void StepHint()
     {
         isWaiting=false;
+        if(nowHint==null)
+            nowHint=(Hint)Instantiate(hintPrefab, hintPrefab.transform.position, hintPrefab.transform.rotation);
         StartCoroutine(HintEffect());
     }
 
@@ -385,6 +390,8 @@ public partial class BoardBuilder : MonoBehaviour
 
     void Start()
     {
+        _bb=(BoardBlock)GetComponent("BoardBlock");
+        _board=(Board)GetComponent("Board");
         package=GameData.Instance.selectingPackage;
         level=GameData.Instance.LevelSelection;
     }
@@ -393,9 +400,13 @@ public partial class BoardBuilder : MonoBehaviour
     {
         package=pack;
         level=lvl;
+        GameData.Instance.selectingPackage=package;
+        GameData.Instance.LevelSelection=level;
         isChallengeMode = false;
         gameover.SetActive(false);
         levelclear.SetActive(false);
+        move=0;
+        textManager.move.text=move.ToString();
         EnableButon();
         Build();
     }
@@ -487,6 +498,7 @@ public partial class BoardBuilder : MonoBehaviour
     {
 		isLevelClear = false;
         gameover.SetActive(false);
+        levelclear.SetActive(false);
         if(isChallengeMode==false)  
             UpdateLevelMove();
         else
@@ -659,12 +671,15 @@ public partial class BoardBuilder : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns on or off the buttons of the current mode: buttons, or challageButtons in a challenge.
+    /// Turns on or off every button of buttons, and challageButtons too in a challenge.
     /// </summary>
     private void SetButtons(bool on)
     {
         if(_bm==null) _bm=(ButtonManager)FindObjectOfType(typeof(ButtonManager));
-        foreach(ButtonManager.buttonType type in isChallengeMode ? challageButtons : buttons)
+        foreach(ButtonManager.buttonType type in buttons)
             _bm.SetButton(type, on);
+        if(isChallengeMode)
+            foreach(ButtonManager.buttonType type in challageButtons)
+                _bm.SetButton(type, on);
     }
 }

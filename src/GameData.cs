@@ -20,8 +20,8 @@ public partial class GameData:Singleton<GameData>
     public bool ifAskReview;
     public bool[] activedLight = new bool[0];
 
-    // The player's progress, saved under cache0.
-    private FastSecurityFile<UserData> progress = new FastSecurityFile<UserData>("UserData");
+    // The player's progress, saved under cache0; read in Awake, as the engine refuses the data path earlier.
+    private FastSecurityFile<UserData> progress;
 
     public int selectingPackage
     {
@@ -42,6 +42,7 @@ public partial class GameData:Singleton<GameData>
     }
 	void Awake()
     {
+        progress = new FastSecurityFile<UserData>("UserData");
         data=LevelData.data;
         levels=LevelData.levels;
         // -1 means nothing has been chosen; selection falls back to pack 0, level 0.

@@ -28,44 +28,9 @@ public class TextManager : MonoBehaviour {
         BoardBuilder boardB=(BoardBuilder)GameObject.FindObjectOfType(typeof(BoardBuilder));
         if(boardB.nowHint != null)
         {
-            if(boardB.nowHint.oneHint != default(Model.Move) && shaking == false){
-                if(GameData.Instance.selectingPackage!=5)
-                {
-                    // Index = (y-1)*4 + x, so a 4-wide grid starts at row 1; cell (2,3) gives 10.
-                    boardB.hintEffect.MoveRing(targetTransforms[((int)boardB.nowHint.oneHint.y1 - 1) * 4 + (int)boardB.nowHint.oneHint.x1],
-                                                    targetTransforms[((int)boardB.nowHint.oneHint.y2 - 1) * 4 + (int)boardB.nowHint.oneHint.x2]);
-                }
-                else
-                {
-                    // Pack 5 has an extra row 0 whose cells follow at indices from 16.
-                    if((int)boardB.nowHint.oneHint.y1 == 0) boardB.hintEffect.MoveRing(targetTransforms[16 + (int)boardB.nowHint.oneHint.x1],
-                                                    targetTransforms[((int)boardB.nowHint.oneHint.y2 - 1) * 4 + (int)boardB.nowHint.oneHint.x2]);
-                    else if((int)boardB.nowHint.oneHint.y2 == 0) boardB.hintEffect.MoveRing(targetTransforms[((int)boardB.nowHint.oneHint.y1 - 1) * 4 + (int)boardB.nowHint.oneHint.x1],
-                                                    targetTransforms[16 + (int)boardB.nowHint.oneHint.x2]);
-                    else
-                        boardB.hintEffect.MoveRing(targetTransforms[((int)boardB.nowHint.oneHint.y1 - 1) * 4 + (int)boardB.nowHint.oneHint.x1],
-                                                    targetTransforms[((int)boardB.nowHint.oneHint.y2 - 1) * 4 + (int)boardB.nowHint.oneHint.x2]);
-                }
-            }
-            else if(boardB.nowHint.oneHint != default(Model.Move)){
-                if(GameData.Instance.selectingPackage!=5)
-                {
-                    // While the count shakes, row 2 maps to 0 with +5 offset; cell (1,3) gives
-                    // 4+1+5 = 10.
-                    boardB.hintEffect.MoveRing(targetTransforms[((int)boardB.nowHint.oneHint.y1 - 2) * 4 + (int)boardB.nowHint.oneHint.x1 + 5], 
-                                                    targetTransforms[((int)boardB.nowHint.oneHint.y2 - 2) * 4 + (int)boardB.nowHint.oneHint.x2 + 5]);
-                }
-                else
-                {
-                    if((int)boardB.nowHint.oneHint.y1 == 1) boardB.hintEffect.MoveRing(targetTransforms[16 + (int)boardB.nowHint.oneHint.x1],
-                                                    targetTransforms[((int)boardB.nowHint.oneHint.y2 - 2) * 4 + (int)boardB.nowHint.oneHint.x2 + 5]);
-                    else if((int)boardB.nowHint.oneHint.y2 == 1) boardB.hintEffect.MoveRing(targetTransforms[((int)boardB.nowHint.oneHint.y1 - 2) * 4 + (int)boardB.nowHint.oneHint.x1 + 5], 
-                                                    targetTransforms[16 + (int)boardB.nowHint.oneHint.x2]);
-                    else
-                        boardB.hintEffect.MoveRing(targetTransforms[((int)boardB.nowHint.oneHint.y1 - 2) * 4 + (int)boardB.nowHint.oneHint.x1 + 5], 
-                                                    targetTransforms[((int)boardB.nowHint.oneHint.y2 - 2) * 4 + (int)boardB.nowHint.oneHint.x2 + 5]);
-
-                }   
+            if(boardB.nowHint.oneHint != default(Model.Move)){
+                boardB.hintEffect.MoveRing(Target(boardB.nowHint.oneHint.x1, boardB.nowHint.oneHint.y1),
+                                                Target(boardB.nowHint.oneHint.x2, boardB.nowHint.oneHint.y2));
             } else {
                 boardB.hintEffect.Stop();
             }
@@ -73,7 +38,15 @@ public class TextManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any positive count enables the shifted ring mapping in Update; zero or less shows "N/A".
+    /// The ring's target of a cell: rows 1 to 4 at (y-1)*4 + x, row 0 after them at 16 + x.
+    /// </summary>
+    private Transform Target(int x, int y)
+    {
+        return targetTransforms[y == 0 ? 16 + x : (y - 1) * 4 + x];
+    }
+
+    /// <summary>
+    /// Shows n on both hint labels, or "N/A" when it is zero or less.
     /// </summary>
     public void ShakeHintNum(int n)
     {

@@ -56,6 +56,7 @@ public class ChallengeTests
         Assert.Equal(3, Social.scores[GPGSController.leaderboard_challenge_leaderboards]);
         Assert.Contains("Social.Authenticate", Engine.reports);
         Assert.False(scene.objects["ShowLeaderBoard"].GetComponent<tk2dUIItem>().enabled);
+        Assert.False(scene.objects["StartHint"].GetComponent<tk2dUIItem>().enabled);
     }
 
     [Fact]
@@ -77,7 +78,7 @@ public class ChallengeTests
     {
         GPayUtil.paid = false;
         Common.isAdFree = false;
-        Scene scene = Play.Fresh().Do("tap PlayLevel 0 0", "tap Share", "tap ShareToWeixin", "tap MoreGames", "tap OpenOfferWall", "tap Review", "tap RemoveAds");
+        Scene scene = Play.Fresh().Do("tap Share", "tap ShareToWeixin", "tap MoreGames", "tap OpenOfferWall", "tap Review", "tap RemoveAds");
         Assert.Equal(new[] { "CustomerData.ShareToFriend", "ShareManager.ShareContent WechatTimelineConversion ScreenShot.png", "AppFlood.BuyHint",
             "AppFlood.OpenOfferWall Walls", "Application.OpenURL market://details?id=com.lanroro.blocks", "GPayUtil.Purchase remove_ads unpaid" }, Engine.reports.ToArray());
         Assert.Equal(1, PlayerPrefs.GetInt("ifAskReview"));

@@ -79,6 +79,17 @@ public class GameCenterTests
     }
 
     [Fact]
+    public void ALoginWithNoListenerStillSendsThePool()
+    {
+        Start();
+        GameCenter.onGameCenterLogined -= Answered;
+        GameCenter.poolFile.content.scores.Enqueue(new ScoreRecord { id = "leaderboard_challenge", score = 7, asc = true });
+        GameCenter.instance.ReportAchievement("level_1", 1f);
+        Assert.True(GameCenter.logined);
+        Assert.Equal(7, Social.scores["platform.leaderboard.challenge"]);
+    }
+
+    [Fact]
     public void ALoginOfflineReplaysTheDelayedPoolWithoutReporting()
     {
         Start();

@@ -34,6 +34,38 @@ public class HintTests
         Assert.Same(hint, scene.builder.nowHint);
     }
 
+    /// <summary>Whether the ring stands between the targets the scene lays at the two hinted cells.</summary>
+    static bool RingOnTheHint(Scene scene)
+    {
+        Model.Move move = scene.builder.nowHint.oneHint;
+        Transform first = System.Array.Find(scene.text.targetTransforms, t => t.localPosition == new Vector3(move.x1, move.y1, 0));
+        Transform second = System.Array.Find(scene.text.targetTransforms, t => t.localPosition == new Vector3(move.x2, move.y2, 0));
+        return scene.Showing("Ring") && Vector3.Distance(scene.hintEffect.transform.position, (first.position + second.position) / 2) < 0.01f;
+    }
+
+    // Issue 12: the ring on a shipped board's row-0 hint, with and without hints held.
+    [Fact]
+    public void TheRingSitsOnTheHintedCellsOfAShippedBoardWithAndWithoutHintsHeld()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 0", "tap StartHint", "wait 0.5");
+        Assert.True(RingOnTheHint(scene));
+        scene.Do("tap BuyHints5", "wait 0.5");
+        Assert.True(RingOnTheHint(scene));
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void StepHintOnANewBoardPlacesTheHintAndTheNextBoardDropsIt()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 0", "tap StepHint", "wait 0.5");
+        Assert.Empty(Engine.errors);
+        Assert.True(RingOnTheHint(scene));
+
+        scene.Do("swipe 3 0 left", "tap LevelClearEnd", "tap PlayNext");
+        Assert.Null(scene.builder.nowHint.oneHint);
+        Assert.False(scene.Showing("Ring"));
+    }
+
     [Fact]
     public void StartHintOnADeadBoardEndsTheGame()
     {

@@ -12,6 +12,8 @@ public class PlayTests
         Assert.Equal("....\n1...\n2...\n1...\n12.2\n", scene.BoardText());
         Assert.Equal("1", scene.Label("MoveLabel"));
         Assert.False(scene.controller.locked);
+        scene.Do("tap PlayLevel 0 2");
+        Assert.Equal("0", scene.Label("MoveLabel"));
     }
 
     [Fact]
@@ -56,6 +58,8 @@ public class PlayTests
 
         scene.Do("tap PlayNext");
         Assert.Equal("Meadow-2", scene.Label("LevelLabel"));
+        Assert.False(scene.Showing("LevelClear"));
+        Assert.False(scene.Showing("HUDLevelClear"));
         Assert.True(Scene.Load(folder).data.HowUnlocked(0, 1));
     }
 
@@ -68,6 +72,9 @@ public class PlayTests
         Assert.Equal("....\n....\n....\n....\n...1\n", scene.BoardText());
         Assert.True(scene.Showing("GameOver"));
         Assert.False(scene.objects["StartHint"].GetComponent<tk2dUIItem>().enabled);
+
+        scene.Do("tap PlayChallenge", "tap StartHint");
+        Assert.NotNull(scene.builder.nowHint.oneHint);
     }
 
     [Fact]

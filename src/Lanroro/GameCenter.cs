@@ -312,14 +312,14 @@ namespace Lanroro {
         #region GameCenterCallbacks
         
         private void OnGameCenterLogined(bool success) {
+            // logined is set and the pools flushed whether or not anything listens.
+            logined = success;
+
             if (onGameCenterLogined != null) {
-                // logined is set only when onGameCenterLogined has a subscriber; with none, the
-                // result is ignored.
-                logined = success;
-               
                 onGameCenterLogined(success);
+            }
            
-                if (success) {
+            if (success) {
 					PlayerPrefs.SetString("com.lanroro.gamecenter.cache", "");
 					PlayerPrefs.Save();
 				
@@ -349,7 +349,6 @@ namespace Lanroro {
                                 delayPoolFile.Save();
                         }
 					}
-                }
             }
         }
 

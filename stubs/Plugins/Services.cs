@@ -1,4 +1,4 @@
-// Stand-ins for the outside services the game calls: AppFlood (offer wall, leaderboard wall, points),
+// Stand-ins for the outside services the game calls: AppFlood (offer wall, leaderboard wall, spent points),
 // CustomerData (share to friends), WeChatController (WeChat share), the share SDK (ShareManager and
 // AppSharingContent), GPayUtil (payments: the currency prefix of this machine's culture; it sells nothing,
 // so a purchase answers unpaid), Vungle (video ads), Flurry (analytics) and its logger, the Game Center
@@ -12,9 +12,6 @@ using UnityEngine;
 public class AppFlood
 {
     static AppFlood instance;
-
-    /// <summary>Offer-wall points: raised by nothing here, lowered by SpendPoints.</summary>
-    public int points;
 
     public static AppFlood CreateInstance()
     {
@@ -34,7 +31,6 @@ public class AppFlood
 
     public void SpendPoints(int count)
     {
-        points -= count;
         Engine.Report("AppFlood.SpendPoints " + count);
     }
 
@@ -166,5 +162,5 @@ public static class FxmTestMakerMain
 {
     public static void _ReloadPrefabTexture(GameObject prefab) { Engine.Report("Fxm._ReloadPrefabTexture " + prefab.name); }
     public static void _ChangePrefabMultiFrame(GameObject prefab) { Engine.Report("Fxm._ChangePrefabMultiFrame " + prefab.name); }
-    public static void _RefreshPrefabShader(GameObject prefab) { }
+    public static void _RefreshPrefabShader(GameObject prefab) { Engine.Report("Fxm._RefreshPrefabShader " + prefab.name); }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's value types: Vector3, Vector2, Quaternion (Euler angles in Unity's Z, X, Y
+// Stand-in for the Unity engine's value types: Vector3, Quaternion (Euler angles in Unity's Z, X, Y
 // order), Color, Rect and Mathf.
 using System;
 
@@ -114,7 +114,6 @@ namespace UnityEngine
         public float r, g, b, a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
 

@@ -203,12 +203,6 @@ namespace UnityEngine
             if (File.Exists(Path.Combine(Engine.resourcesPath, path + ".wav"))) return new AudioClip { name = Path.GetFileName(path) };
             return null;
         }
-
-        public static Object Load(string path, Type type)
-        {
-            Object found = Load(path);
-            return found != null && type.IsInstanceOfType(found) ? found : null;
-        }
     }
 
     public static class GUI
@@ -237,7 +231,6 @@ namespace UnityEngine
         public readonly string url;
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get { return true; } }
 
         public WWW(string url)
         {

@@ -9,7 +9,6 @@ namespace UnityEngine
     public class LocalUser
     {
         public bool authenticated { get; internal set; }
-        public string userName { get { return authenticated ? "Player" : ""; } }
 
         public void Authenticate(Action<bool> callback)
         {

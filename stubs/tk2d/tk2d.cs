@@ -6,14 +6,12 @@ using UnityEngine;
 public class tk2dSprite : MonoBehaviour
 {
     public string spriteName = "";
-    public string collection = "";
     public Vector3 scale = Vector3.one;
     public Color color = Color.white;
 
     public void SetSprite(string name, string collectionName)
     {
         spriteName = name;
-        collection = collectionName;
     }
 
     public void UploadSpriteData()
