@@ -32,12 +32,7 @@ namespace Example
             Engine.Reset();
             Scene scene = new Scene();
             scene.Make();
-            foreach (GameObject root in scene.roots)
-            {
-                // The board is laid out for the pack the player had selected, once GameData has read the progress.
-                if (root == scene.boardObject) scene.builder.package = scene.data.selectingPackage;
-                root.SetActive(true);
-            }
+            foreach (GameObject root in scene.roots) root.SetActive(true);
             return scene;
         }
 

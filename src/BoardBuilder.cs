@@ -57,6 +57,7 @@ public partial class BoardBuilder : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
     {
+		package=GameData.Instance.selectingPackage;
 		// The guide for this pack is shown until the counter bumped in LevelClear reaches 5; a
 		// missing key reads as 0.
 		if(PlayerPrefs.GetInt("Guide" + package.ToString()) < 5)
@@ -358,7 +359,7 @@ public partial class BoardBuilder : MonoBehaviour
 		// object.
 		hint.transform.parent=transform.FindChild("Hint(Clone)");
 		hint.transform.localPosition = new Vector3(0, 0, -1);
-		hint.transform.localRotation = new Quaternion(0, 0, 0, 0);
+		hint.transform.localRotation = Quaternion.identity;
 		hint.transform.localScale = new Vector3(.9f, .9f, 1);
         yield return new WaitForSeconds(0.5f);
         HintNow();

@@ -6,6 +6,7 @@ public class ChallengeStarsNum : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    mStarted = true;
+	    OnEnable();
 	}
 	
 	// Update is called once per frame
@@ -14,8 +15,8 @@ public class ChallengeStarsNum : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Skips the first enable because Start has not run yet; later enables refresh the shown high
-    /// score.
+    /// The first enable comes before Start, which shows the high score then; later enables refresh
+    /// it.
     /// </summary>
     void OnEnable()
     {

@@ -16,16 +16,15 @@ public class Hint : MonoBehaviour
     void Awake()
     {
          _cachedTransform=transform;
-        // GameObject.Find returns null when the object is absent, so .transform here throws before
-        // the null checks.
-        Transform LeftBoard=GameObject.Find("LxBoard").transform;
-        Transform RightBoard=GameObject.Find("RxBoard").transform;
+        // GameObject.Find returns null when the object is absent, so either board may be missing.
+        GameObject LeftBoard=GameObject.Find("LxBoard");
+        GameObject RightBoard=GameObject.Find("RxBoard");
         if(LeftBoard != null){
-            _cachedTransform.parent=LeftBoard;
+            _cachedTransform.parent=LeftBoard.transform;
         }
         // When both boards exist, the right one wins because it is assigned last.
         if(RightBoard != null){
-            _cachedTransform.parent=RightBoard;
+            _cachedTransform.parent=RightBoard.transform;
         }
     }
 

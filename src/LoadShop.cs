@@ -7,9 +7,11 @@ public class LoadShop : MonoBehaviour {
 
     bool mStarted = false;
     public Shop shop;
+    System.Action<string> showPrices;
 	// Use this for initialization
 	void Start () {
         mStarted = true;
+        initPayment();
 	}
 
     void OnEnable()
@@ -20,15 +22,21 @@ public class LoadShop : MonoBehaviour {
         }
     }
 
+    void OnDisable()
+    {
+        GPayUtil.OnReqCallBack -= showPrices;
+    }
+
     void initPayment(){
-		// Adds a handler on each re-enable, so handlers stack and all of them run.
-		GPayUtil.OnReqCallBack += (s)=>{
+		// The handler is taken off again in OnDisable, so only the enabled shop's runs.
+		showPrices = (s)=>{
 	        shop.hintPricePanel.transform.FindChild("1").transform.FindChild("1").transform.FindChild("1").GetComponent<tk2dTextMesh>().text = s + "5";
 			shop.hintPricePanel.transform.FindChild("2").transform.FindChild("1").transform.FindChild("1").GetComponent<tk2dTextMesh>().text = s + "50";
 			shop.hintPricePanel.transform.FindChild("3").transform.FindChild("1").transform.FindChild("1").GetComponent<tk2dTextMesh>().text = s + "100";
 			shop.hintPricePanel.transform.FindChild("4").transform.FindChild("1").transform.FindChild("1").GetComponent<tk2dTextMesh>().text = s + "200";
 			shop.hintPricePanel.transform.FindChild("5").transform.FindChild("1").transform.FindChild("1").GetComponent<tk2dTextMesh>().text = s + "300";
 		};
+		GPayUtil.OnReqCallBack += showPrices;
 		GPayUtil.InitPayment();
     }
 

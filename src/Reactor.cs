@@ -60,6 +60,8 @@ public class Reactor : MonoBehaviour {
 					drop.stable=false;
 				}
 				tempStable=false;
+				// _Wait drops the blocks, and the drop looks for runs again; this pass then checks
+				// the board once more.
 				yield return StartCoroutine(_Wait(0.3f)); 
 			}
 			// A pass without any clear marks every block still present as stable and ends the
@@ -69,7 +71,6 @@ public class Reactor : MonoBehaviour {
 				foreach(Block[] column in board.matrix) foreach(Block block in column) if(block.type!=0) block.stable=true;
 				yield break;
 			}
-			yield return  StartCoroutine(_Drop());
 		}
 	}
 

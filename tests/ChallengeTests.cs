@@ -47,7 +47,7 @@ public class ChallengeTests
         Assert.Equal("3", scene.Label("MoveLabel"));
         Assert.Equal(3, Scene.Load(folder).data.challengeHighScore);
 
-        scene = Scene.Load(folder).Do("disable ChallengeStars", "enable ChallengeStars");
+        scene = Scene.Load(folder).Do();
         Assert.Equal("3", scene.Label("HighScoreLabel"));
 
         scene.Do("tap PlayChallenge");

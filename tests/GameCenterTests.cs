@@ -90,7 +90,7 @@ public class GameCenterTests
     }
 
     [Fact]
-    public void ALoginOfflineReplaysTheDelayedPoolWithoutReporting()
+    public void ALoginOfflineMovesTheDelayedPoolIntoThePoolForTheNextFlush()
     {
         Start();
         GameCenter.delayPoolFile.content.scores.Enqueue(new ScoreRecord { id = "leaderboard_challenge", score = 3, asc = true });
@@ -102,6 +102,10 @@ public class GameCenterTests
         Assert.Empty(GameCenter.delayPoolFile.content.scores);
         Assert.Empty(GameCenter.delayPoolFile.content.achievements);
         Assert.Empty(Social.scores);
+        Assert.Equal("level_1", new FastSecurityFile<GameCenterPool>("GameCenterPool").content.achievements[0].id);
+        GameCenter.instance.FlushReports(false);
+        Assert.Equal(3, Social.scores["platform.leaderboard.challenge"]);
+        Assert.Equal(1.0, Social.achievements["platform.achievement.level_1"]);
     }
 
     [Fact]

@@ -20,7 +20,8 @@ public class HintTests
     [Fact]
     public void StartHintPutsTheReusedHintOnTheFirstSwapAndTheRingFollowsIt()
     {
-        Scene scene = Board(".1..", "1...", "1...", "2...").Do("tap StartHint");
+        Scene scene = Board(".1..", "1...", "1...", "2...").Do("disable RxBoard", "tap StartHint");
+        Assert.Empty(Engine.errors);
         Hint hint = scene.builder.nowHint;
         Assert.Equal("0,3-1,3", hint.oneHint.x1 + "," + hint.oneHint.y1 + "-" + hint.oneHint.x2 + "," + hint.oneHint.y2);
         Vector3 middle = (scene.board.matrix[0][3].transform.position + scene.board.matrix[1][3].transform.position) / 2;
@@ -133,13 +134,14 @@ public class HintTests
     }
 
     [Fact]
-    public void TheShopFillsItsPricesWhenEnabledAgain()
+    public void TheShopFillsItsPricesWhenEnabledAndAgain()
     {
         Scene scene = Play.Fresh().Do("tap EarnHintHelp");
         Assert.True(scene.Showing("Shop"));
-        Assert.Equal("", scene.Label("PriceLabel1"));
-        scene.Do("disable Shop", "enable Shop");
         string prefix = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
+        Assert.Equal(prefix + "5", scene.Label("PriceLabel1"));
+        scene.objects["PriceLabel1"].GetComponent<tk2dTextMesh>().text = "";
+        scene.Do("disable Shop", "enable Shop");
         Assert.Equal(prefix + "5", scene.Label("PriceLabel1"));
         Assert.Equal(prefix + "300", scene.Label("PriceLabel5"));
     }

@@ -41,6 +41,10 @@ public class LanroroTests
         ConfigsBootstrapper.LoadConfigs(0);
         Assert.Equal(1, Named("AutoAds"));
         Assert.Equal(1, Named("FlurryManager"));
+        Common.configsInitialized = true;
+        Engine.Frame();
+        Common.configsInitialized = false;
+        Assert.Equal(2, ConfigsBootstrapper.preLevel);
     }
 
     [Fact]

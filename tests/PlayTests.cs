@@ -28,7 +28,8 @@ public class PlayTests
     public void BlocksFallTwoCellsIntoTheGapsOfTwoClearedRows()
     {
         Scene scene = Play.Fresh().Do("tap PlayLevel 0 0");
-        scene.Lay("4...", "1121", "2212").Do("swipe 2 0 up");
+        Program.Run(scene.Lay("4...", "1121", "2212"), "swipe 2 0 up");
+        Assert.True(scene.Settle(1.5f));
         Assert.Equal("....\n....\n....\n....\n4...\n", scene.BoardText());
     }
 

@@ -88,7 +88,7 @@ namespace Lanroro {
         	}
 			
 			// Load Configs of next level.
-			LoadConfigs(nextLevel);
+			LoadConfigs(nextLevel + 1);
 
 			yield break;
 		}

@@ -16,6 +16,7 @@ namespace Lanroro {
 #if UNITY_ANDROID && !UNITY_EDITOR
 			FlurryPluginWrapper.Instance.SetLogEnabled(true);
 			FlurryPluginWrapper.Instance.StartSession(apiKey);
+			initialised = true;
 			
 			ISN_Logger.log("FlurryPluginWrapper StartSession");
 #endif

@@ -323,8 +323,8 @@ namespace Lanroro {
 					PlayerPrefs.SetString("com.lanroro.gamecenter.cache", "");
 					PlayerPrefs.Save();
 				
-					// Online, the pool queues are flushed. Offline, the delay queue is replayed
-					// instead, achievements before scores, with a save after each removal.
+					// Online, the pool queues are flushed. Offline, the delay queue moves into the
+					// pool instead, achievements before scores, for the next flush to send.
 					if (Application.internetReachability != NetworkReachability.NotReachable)
 	            	{
                         // Flushing scores //
@@ -336,7 +336,8 @@ namespace Lanroro {
 						while (delayPoolFile.content.achievements.Count > 0) {
                                 var achievement = delayPoolFile.content.achievements.Dequeue();
                                 
-                                ReportAchievement(achievement.id, achievement.progress, true);
+                                poolFile.content.achievements.Enqueue(achievement);
+                                poolFile.Save();
                                 
                                 delayPoolFile.Save();
                         }
@@ -344,7 +345,8 @@ namespace Lanroro {
 						while (delayPoolFile.content.scores.Count > 0) {
                                 var score = delayPoolFile.content.scores.Dequeue();
                                 
-                                ReportScore(score.id, score.score, score.asc, true);
+                                poolFile.content.scores.Enqueue(score);
+                                poolFile.Save();
                                 
                                 delayPoolFile.Save();
                         }

@@ -50,9 +50,10 @@ namespace Lanroro {
 				if (!forceEditorLanguage) {
 					editorLanaguage = Application.systemLanguage;
 				}
-			#endif
-
+				mLanguage = editorLanaguage;
+			#else
 			mLanguage = Application.systemLanguage;
+			#endif
 
 			TextAsset tableInLanguage = null;
 			tableInLanguage 		  = Resources.Load("Localization/Table/Table" + mLanguage .ToString()) as TextAsset;
