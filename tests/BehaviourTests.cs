@@ -3,7 +3,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: music on re-enable, stars, the effect-test scene and the small behaviours.
+// Music on re-enable, stars, the effect-test scene and the small behaviours.
 public class BehaviourTests
 {
     [Fact]

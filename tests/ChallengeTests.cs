@@ -3,7 +3,7 @@ using Lanroro;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: challenge mode, leaderboard and achievements, the social and store buttons.
+// Challenge mode, leaderboard and achievements, the social and store buttons.
 public class ChallengeTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using Lanroro;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: game center reports, pools, records and plugins, on the example scene's GameCenter (GameCenterIOS).
+// Game center reports, pools, records and plugins, on the example scene's GameCenter (GameCenterIOS).
 public class GameCenterTests
 {
     static bool loginAnswered;

@@ -2,7 +2,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: hints, hint purchases and the shop prices.
+// Hints, hint purchases and the shop prices.
 public class HintTests
 {
     static Scene Board(params string[] rows)
@@ -44,7 +44,7 @@ public class HintTests
         return scene.Showing("Ring") && Vector3.Distance(scene.hintEffect.transform.position, (first.position + second.position) / 2) < 0.01f;
     }
 
-    // Issue 12: the ring on a shipped board's row-0 hint, with and without hints held.
+    // The ring on a shipped board's row-0 hint, with and without hints held.
     [Fact]
     public void TheRingSitsOnTheHintedCellsOfAShippedBoardWithAndWithoutHintsHeld()
     {

@@ -8,7 +8,7 @@ using Lanroro;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: configs by level, a config's settings, secure files, localization, ads and analytics.
+// Configs by level, a config's settings, secure files, localization, ads and analytics.
 public class LanroroTests
 {
     static int Named(string name)

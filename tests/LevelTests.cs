@@ -2,7 +2,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: level packs, saved progress, playing a level, guides.
+// Level packs, saved progress, playing a level, guides.
 public class LevelTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: swipes, runs that clear, falling blocks, level clear, game over, next and replay.
+// Swipes, runs that clear, falling blocks, level clear, game over, next and replay.
 public class PlayTests
 {
     [Fact]
