@@ -368,7 +368,7 @@ public partial class BoardBuilder : MonoBehaviour
 
     public void DestroyHint()
     {
-        DestroyHint((int)nowHint.oneHint.x1, (int)nowHint.oneHint.y1,(int)nowHint.oneHint.x2,(int)nowHint.oneHint.y2);
+        DestroyHint(nowHint.oneHint.x1, nowHint.oneHint.y1,nowHint.oneHint.x2,nowHint.oneHint.y2);
     }
     /// <summary>
     /// Puts both hinted cells back to their normal sprite, white tint, original rotation and 50/75
@@ -379,8 +379,8 @@ public partial class BoardBuilder : MonoBehaviour
         _bb.matrix[x1][y1].gameObject.GetComponent<BoardBlock>().baseSprite.SetSprite(_board.matrix[x1][y1].name(_board.matrix[x1][y1].type), "block");
         _bb.matrix[x2][y2].gameObject.GetComponent<BoardBlock>().baseSprite.SetSprite(_board.matrix[x2][y2].name(_board.matrix[x2][y2].type), "block");
 
-        _bb.matrix[x1][y1].gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
-        _bb.matrix[x2][y2].gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
+        _bb.matrix[x1][y1].gameObject.GetComponent<tk2dSprite>().color = Color.white;
+        _bb.matrix[x2][y2].gameObject.GetComponent<tk2dSprite>().color = Color.white;
 
         _bb.matrix[x1][y1].baseSprite.transform.localRotation=_bb.matrix[x1][y1].gameObject.GetComponent<Block>().originalRotationt;
         _bb.matrix[x2][y2].baseSprite.transform.localRotation=_bb.matrix[x2][y2].gameObject.GetComponent<Block>().originalRotationt;

@@ -28,7 +28,7 @@ public class Star : MonoBehaviour
 	/// </summary>
 	IEnumerator Scale()
 	{
-		transform.localScale=new Vector3(1,1,1);
+		transform.localScale=Vector3.one;
 		yield return new WaitForSeconds(delayTime);
 		iTween.ScaleBy(gameObject, iTween.Hash("amount",new Vector3(scaleMaxSize,scaleMaxSize,1),
 										"time",scaleTime,
@@ -36,12 +36,12 @@ public class Star : MonoBehaviour
 		yield return new WaitForSeconds(scaleTime/2);
 		// Each frame halves the gap, so the gap falls under 0.01 within a few frames before
 		// snapping to exact 1.
-		while(Vector3.Distance(new Vector3(1,1,1),transform.localScale)>0.01f)
+		while(Vector3.Distance(Vector3.one,transform.localScale)>0.01f)
 		{
-			transform.localScale=Vector3.Lerp(transform.localScale, new Vector3(1,1,1), 0.5f);
+			transform.localScale=Vector3.Lerp(transform.localScale, Vector3.one, 0.5f);
 			yield return 0;
 		}
-        transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
 		
 	}
 }

@@ -25,7 +25,7 @@ public class StarManager : MonoBehaviour {
 				if(star.transform.localScale.x > 0){
 					star.transform.localScale = new Vector3(star.transform.localScale.x - starScaleTime, star.transform.localScale.y - starScaleTime, star.transform.localScale.z - starScaleTime);
 				}else{
-					star.transform.localScale = new Vector3(0, 0, 0);
+					star.transform.localScale = Vector3.zero;
 				}
 			}
 			yield return null;
