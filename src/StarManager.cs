@@ -37,7 +37,7 @@ public class StarManager : MonoBehaviour {
 		for(int i=0; i<starNum; i++){
 			// Index is 0 to 8, so stars must hold at least nine entries.
 			int xx = Random.Range(0, 9);
-			object yy = StartCoroutine(bigup(stars[xx]));
+			StartCoroutine(bigup(stars[xx]));
 			// Each star starts one second after the previous one.
 			yield return new WaitForSeconds(1f);
 		}

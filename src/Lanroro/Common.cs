@@ -92,10 +92,8 @@ namespace Lanroro {
 				
 			System.IO.FileStream fileStream = System.IO.File.Open(persistName, System.IO.FileMode.OpenOrCreate);
 
-			byte[] bytesToEncode = text;
-
 			byte[] encodedBytes;
-			encodedBytes = DigitalSignature.encrypt(bytesToEncode);
+			encodedBytes = DigitalSignature.encrypt(text);
 			
 			fileStream.SetLength(encodedBytes.Length);
 			fileStream.Write(encodedBytes, 0, encodedBytes.Length);

@@ -44,18 +44,12 @@ namespace Lanroro {
 
             foreach (var identifier in config.leaderboards.Keys)
             {
-                var key = "gameCenter.init.leaderboard." + identifier;
-                var value = config.leaderboards[identifier];
-                
-                args[key] = value;
+                args["gameCenter.init.leaderboard." + identifier] = config.leaderboards[identifier];
             }
             
             foreach (var identifier in config.achievements.Keys)
             {
-                var key = "gameCenter.init.achievement." + identifier;
-                var value = config.achievements[identifier];
-                
-                args[key] = value;
+                args["gameCenter.init.achievement." + identifier] = config.achievements[identifier];
             }
             
             PluginCallTracker.Send(new PluginCall("GameCenter.Init", args));
