@@ -102,7 +102,7 @@ namespace Lanroro {
 		}
 
 		public static void SavePersistConfig(string name, string text) {
-			// Config.ReadConfig2 reads configs back from this same cache1 path.
+			// Config.ReadPersistConfig reads configs back from this same cache1 path.
 			string persistName = Application.persistentDataPath + "/cache1/" + name + ".cache";
 				
 			System.IO.FileStream fileStream = System.IO.File.Open(persistName, System.IO.FileMode.OpenOrCreate);

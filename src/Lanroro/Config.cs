@@ -34,15 +34,15 @@ namespace Lanroro {
 				}
 			} else {
 				RegisterPlugin(plugin);
-				readFromStreaming    = true; ReadConfig1();
-				readFormPersist	  	 = true; ReadConfig2();
+				readFromStreaming    = true; ReadStreamingConfig();
+				readFormPersist	  	 = true; ReadPersistConfig();
 				readFromRemote	 	 = true; Common.instance.StartCoroutine(ReadConfig());
 			}
 		}
 
 
 
-		void ReadConfig1() {
+		void ReadStreamingConfig() {
 		    
 		    try {
 		        #if UNITY_WEBPLAYER || UNITY_IPHONE
@@ -94,7 +94,7 @@ namespace Lanroro {
 
 
 
-		void ReadConfig2() {
+		void ReadPersistConfig() {
 			string persistName = Application.persistentDataPath + "/cache1/" + configName + ".cache";
 			
 			if (!System.IO.File.Exists(persistName)) {
