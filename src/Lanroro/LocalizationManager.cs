@@ -97,15 +97,15 @@ namespace Lanroro {
 		
 		private string GetValue(string key) {
 			string res;
-			string empty = String.Empty;
+			string value = String.Empty;
 			
 			if (mDictionary != null && this.mDictionary.TryGetValue(key, out res)) {
-				empty = empty + res;
+				value = value + res;
 			} else {
-				empty = empty + key;
+				value = value + key;
 			}
 			
-			return empty;
+			return value;
 		}
 	}
 }

@@ -56,9 +56,9 @@ namespace Lanroro {
             fieldTypes = new Dictionary<string, bool>();
             
             // fieldTypeStr must be a JSON object of booleans, e.g. {"title": true}.
-            JsonData profilesData = JsonMapper.ToObject(fieldTypeStr);
+            JsonData fieldTypesData = JsonMapper.ToObject(fieldTypeStr);
             
-			foreach (var tuple in profilesData)
+			foreach (var tuple in fieldTypesData)
 			{
 				string key     = ((KeyValuePair<string,JsonData>)tuple).Key;
         		string content = ((KeyValuePair<string,JsonData>)tuple).Value.ToString();
@@ -70,9 +70,9 @@ namespace Lanroro {
             // ArgumentOutOfRangeException.
             this.currentObjectProfile = this.objectProfiles [language];
             
-            JsonData roorsData = JsonMapper.ToObject(profiles[language]);
+            JsonData profileData = JsonMapper.ToObject(profiles[language]);
             
-            foreach (var tuple in roorsData)
+            foreach (var tuple in profileData)
 			{
 				string classExp = ((KeyValuePair<string,JsonData>)tuple).Key;
         		string content  = ((KeyValuePair<string,JsonData>)tuple).Value.ToString();
