@@ -14,7 +14,7 @@ public class Block : MonoBehaviour
 	/// False from the moment a run clears the block until the board settles again.
 	/// </summary>
 	public bool stable;
-	public Quaternion originalRotationt;
+	public Quaternion originalRotation;
 	
 	Transform _cachedTransform;
 	public tk2dSprite newSprite;
@@ -32,7 +32,7 @@ public class Block : MonoBehaviour
 	void Start()
 	{
 		_cachedTransform = transform;
-		originalRotationt = _cachedTransform.localRotation;
+		originalRotation = _cachedTransform.localRotation;
 	}
 	
 	public void Refresh()

@@ -3,14 +3,14 @@ using Model;
 
 /// <summary>
 /// The view of a cell: its block sprite and frame. On the board object it also places the boxes of the
-/// level being built, one per dis call.
+/// level being built, one per PlaceNextBox call.
 /// </summary>
 public class BoardBlock : MonoBehaviour
 {
     public tk2dSprite baseSprite;
     public tk2dSprite frame;
 
-    // The box that the next dis call places; 0 starts a new board.
+    // The box that the next PlaceNextBox call places; 0 starts a new board.
     private int next;
 
     /// <summary>
@@ -36,7 +36,7 @@ public class BoardBlock : MonoBehaviour
     /// Places the next box of the level being built in its cell, with the type BoardBuilder.blockTypes
     /// holds. The first box empties the board.
     /// </summary>
-    public void dis()
+    public void PlaceNextBox()
     {
         BoardBuilder builder = GetComponent<BoardBuilder>();
         Board board = GetComponent<Board>();

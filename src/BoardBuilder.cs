@@ -136,8 +136,8 @@ public partial class BoardBuilder : MonoBehaviour
 		_board.BoardInit();
 
 		int temp;
-		// blockNum is restored from temp on every step so that dis cannot change the loop bounds
-		// partway.
+		// blockNum is restored from temp on every step so that PlaceNextBox cannot change the loop
+		// bounds partway.
 		temp=blockNum;
 		// For blockNum 9, the first half covers boxes 0 to 4 and the second half covers boxes 5 to
 		// 8.
@@ -145,7 +145,7 @@ public partial class BoardBuilder : MonoBehaviour
 		{
 			blockNum=temp;
 			blockTypes=GameData.Instance.levels[package][level].boxes[i].type;
-			_bb.dis ();
+			_bb.PlaceNextBox();
 			yield return new WaitForSeconds(0.1f);
 		}
 		yield return new WaitForSeconds(0.5f);
@@ -157,14 +157,14 @@ public partial class BoardBuilder : MonoBehaviour
 		{
 			blockNum=temp;
 			blockTypes=GameData.Instance.levels[package][level].boxes[i].type;
-			_bb.dis ();
+			_bb.PlaceNextBox();
 			yield return new WaitForSeconds(0.1f);
 		}
 	}
 
 	/// <summary>
 	/// One block is placed per box every 0.05 s, the first after 0.05 s, so that Build shuffles the cells
-	/// before any is placed; blockTypes carries each box type to dis.
+	/// before any is placed; blockTypes carries each box type to PlaceNextBox.
 	/// </summary>
 	IEnumerator OutsideInBuild()
 	{
@@ -175,7 +175,7 @@ public partial class BoardBuilder : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.05f);
 			blockTypes=temp.type;
-			_bb.dis ();
+			_bb.PlaceNextBox();
 		}
 	}
 
@@ -382,8 +382,8 @@ public partial class BoardBuilder : MonoBehaviour
         _bb.matrix[x1][y1].gameObject.GetComponent<tk2dSprite>().color = Color.white;
         _bb.matrix[x2][y2].gameObject.GetComponent<tk2dSprite>().color = Color.white;
 
-        _bb.matrix[x1][y1].baseSprite.transform.localRotation=_bb.matrix[x1][y1].gameObject.GetComponent<Block>().originalRotationt;
-        _bb.matrix[x2][y2].baseSprite.transform.localRotation=_bb.matrix[x2][y2].gameObject.GetComponent<Block>().originalRotationt;
+        _bb.matrix[x1][y1].baseSprite.transform.localRotation=_bb.matrix[x1][y1].gameObject.GetComponent<Block>().originalRotation;
+        _bb.matrix[x2][y2].baseSprite.transform.localRotation=_bb.matrix[x2][y2].gameObject.GetComponent<Block>().originalRotation;
         _bb.matrix[x1][y1].gameObject.GetComponent<tk2dSprite>().scale = new Vector3(50f / 75f, 50f / 75f, 0.001f);
         _bb.matrix[x2][y2].gameObject.GetComponent<tk2dSprite>().scale = new Vector3(50f / 75f, 50f / 75f, 0.001f);
     }
@@ -455,7 +455,7 @@ public partial class BoardBuilder : MonoBehaviour
         }
         // Re-rolls over all packs until an unlocked level turns up; this never ends if none is
         // unlocked.
-        while(GameData.Instance.HowUnlocked(package, level)==false)
+        while(GameData.Instance.IsUnlocked(package, level)==false)
         {
             package = Random.Range(0, GameData.Instance.packageNames.Length);
             level = Random.Range(0, GameData.Instance.levels[package].Length);

@@ -57,7 +57,7 @@ public partial class GameData:Singleton<GameData>
     /// <summary>
     /// Whether the player has opened this level; false for a level outside the packs.
     /// </summary>
-    public bool HowUnlocked(int pack, int level)
+    public bool IsUnlocked(int pack, int level)
     {
         if(pack < 0 || pack >= levels.Length || level < 0 || level >= levels[pack].Length) return false;
         return Packages()[pack].levels[level].unlocked;

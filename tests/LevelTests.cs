@@ -14,9 +14,9 @@ public class LevelTests
         Assert.Equal(0, scene.data.LevelSelection);
         Assert.True(scene.data.ifAskReview);
         Assert.Equal(10, scene.data.activedLight.Length);
-        Assert.True(scene.data.HowUnlocked(0, 0));
-        Assert.False(scene.data.HowUnlocked(0, 1));
-        Assert.False(scene.data.HowUnlocked(9, 0));
+        Assert.True(scene.data.IsUnlocked(0, 0));
+        Assert.False(scene.data.IsUnlocked(0, 1));
+        Assert.False(scene.data.IsUnlocked(9, 0));
     }
 
     [Fact]

@@ -61,7 +61,7 @@ public class PlayTests
         Assert.Equal("Meadow-2", scene.Label("LevelLabel"));
         Assert.False(scene.Showing("LevelClear"));
         Assert.False(scene.Showing("HUDLevelClear"));
-        Assert.True(Scene.Load(folder).data.HowUnlocked(0, 1));
+        Assert.True(Scene.Load(folder).data.IsUnlocked(0, 1));
     }
 
     [Fact]
