@@ -3,15 +3,15 @@ using UnityEngine;
 public class ButtonBack : MonoBehaviour {
     public bool status = false;
     public GameObject target;
-    private LevelSelection _cp;
+    private LevelSelection _levelSelection;
     private tk2dUIItem _uiitem;
     BoardBuilder _bb;
 
     // Use this for initialization
     void Start()
     {
-        _cp=(LevelSelection)GetComponentInParent(typeof(LevelSelection));
-        _bb=(BoardBuilder)_cp.transform.GetComponent(typeof(BoardBuilder));
+        _levelSelection=(LevelSelection)GetComponentInParent(typeof(LevelSelection));
+        _bb=(BoardBuilder)_levelSelection.transform.GetComponent(typeof(BoardBuilder));
 
         _uiitem=(tk2dUIItem)GetComponent(typeof(tk2dUIItem));
         _uiitem.OnDown += OnClick;

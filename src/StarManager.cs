@@ -36,8 +36,8 @@ public class StarManager : MonoBehaviour {
 		int starNum = Random.Range(1, 4);
 		for(int i=0; i<starNum; i++){
 			// Index is 0 to 8, so stars must hold at least nine entries.
-			int xx = Random.Range(0, 9);
-			StartCoroutine(bigup(stars[xx]));
+			int starIndex = Random.Range(0, 9);
+			StartCoroutine(bigup(stars[starIndex]));
 			// Each star starts one second after the previous one.
 			yield return new WaitForSeconds(1f);
 		}
