@@ -1,5 +1,5 @@
 // Stand-ins for assets the game names only in using lines (HOTween, MiniJSON), the SharpSerializer that
-// file.cs constructs, and the Tapjoy SDK's view type: the namespaces and what is called, nothing more.
+// EasySerializer constructs, and the Tapjoy SDK's view type: the namespaces and what is called, nothing more.
 namespace Holoville.HOTween
 {
     internal static class Placeholder { }
