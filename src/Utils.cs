@@ -16,7 +16,7 @@ public class Utils
 		}
 	}
 	
-	public static void Shuffle < T >(List < T > array)
+	public static void Shuffle < T >(List < T > list)
 	{
 	}
 }

@@ -87,13 +87,13 @@ namespace Lanroro {
 		/// <summary>
 		/// Same as the string overload, but the bytes are encrypted as given, with no UTF-8 step.
 		/// </summary>
-		public static void SavePersistFile(string name, byte[] text) {
+		public static void SavePersistFile(string name, byte[] bytes) {
 			string persistName = Application.persistentDataPath + "/cache0/" + name + ".cache";
 				
 			System.IO.FileStream fileStream = System.IO.File.Open(persistName, System.IO.FileMode.OpenOrCreate);
 
 			byte[] encodedBytes;
-			encodedBytes = DigitalSignature.encrypt(text);
+			encodedBytes = DigitalSignature.encrypt(bytes);
 			
 			fileStream.SetLength(encodedBytes.Length);
 			fileStream.Write(encodedBytes, 0, encodedBytes.Length);
