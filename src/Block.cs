@@ -35,8 +35,13 @@ public class Block : MonoBehaviour
 		originalRotation = _cachedTransform.localRotation;
 	}
 	
+	/// <summary>
+	/// Shows the sprite of the block's type at its grid coordinates.
+	/// </summary>
 	public void Refresh()
 	{
+		newSprite.SetSprite(name(type), "block");
+		transform.localPosition = new Vector3(x, y, 0);
 	}
 
 	/// <summary>

@@ -148,7 +148,11 @@ public class Board : MonoBehaviour
 	/// updatePosition defaults to true; pass false to change x and y without moving the transform.
 	/// </summary>
 	public void UpdateBlock(Block block, int x, int y, bool updatePosition = true)
-	{ }
+	{
+		block.x = x;
+		block.y = y;
+		if (updatePosition) block.Refresh();
+	}
 
 	/// <summary>
 	/// Takes a Block, not coordinates.

@@ -120,6 +120,10 @@ public partial class BoardBuilder : MonoBehaviour
 			{
 				Utils.Shuffle(_board.matrix);
 				Utils.Shuffle(_bb.matrix);
+				// The shuffled blocks are drawn at their new cells.
+				for(int x=0;x<_board.matrix.Length;x++)
+					for(int y=0;y<_board.matrix[x].Length;y++)
+						_board.UpdateBlock(_board.matrix[x][y], x, y);
 			}
 		}
 		 

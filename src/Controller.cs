@@ -81,6 +81,8 @@ public class Controller : MonoBehaviour {
                 currentBlock.y = currentBlock.y+velocity;
                 otherBlock.y = otherBlock.y - velocity;
             }
+            currentBlock.Refresh();
+            otherBlock.Refresh();
 
             clock += Time.deltaTime;
             // directed selects which block must catch up; 0.05 is the tolerance for counting the
@@ -126,6 +128,8 @@ public class Controller : MonoBehaviour {
                     currentBlock.y = y2;
                     otherBlock.y = y1;
                 }
+                currentBlock.Refresh();
+                otherBlock.Refresh();
 				locked=false;
                 pressed = false;
 				// The swap counts as finished only here, which then starts the match scan.

@@ -57,6 +57,7 @@ public class Reactor : MonoBehaviour {
 				foreach(Block drop in drops)
 				{
 					drop.type=0;
+					drop.Refresh();
 					drop.stable=false;
 				}
 				tempStable=false;
@@ -87,9 +88,12 @@ public class Reactor : MonoBehaviour {
 		sfxPlayer.Stop();
 		yield return new WaitForSeconds(0.1f);
 		if(board.matrix[0][0].type!=0)sfxPlayer.PlayOneShot(boxDrop);
+		// Each block in play moves down by its drop distance; an empty cell does not fall.
 		for(int block = 0;block < board.numberInPlay;++block)
 		{
-			iTween.MoveAdd(board.matrix[board.matrixX[block] - 1][board.matrixY[block] - 1].gameObject, new Vector3(0, -1, 0), 0.4f);
+			int x = board.matrixX[block] - 1, y = board.matrixY[block] - 1;
+			if(board.matrix[x][y].type != 0)
+				iTween.MoveAdd(board.matrix[x][y].gameObject, new Vector3(0, -NumOfZero(board, x, y), 0), 0.4f);
 		}
 		yield return new WaitForSeconds(0.4f);
 		for(int i = 0; i < board.columns; ++i)
@@ -118,13 +122,15 @@ public class Reactor : MonoBehaviour {
 						if( board.matrix[i][j].type == 0 || NumOfZero(board, i, j) == 0)	continue ;
 						done = false ;
 		                second += Time.deltaTime;
-						iTween.MoveUpdate(board.matrix[i][j].gameObject, new Vector3(0, -NumOfZero( board,i,j ), 0), 0.5f);
 	
 						if(!sfxPlayer.isPlaying)sfxPlayer.PlayOneShot(boxDrop);
 				 		int temp = NumOfZero(board, i, j);
 				 		Block empty = board.matrix[i][j - temp];
+						iTween.MoveUpdate(board.matrix[i][j].gameObject, empty.transform.position, 0.5f);
 				 		board.matrix[i][j - temp] = board.matrix[i][j];
 				 		board.matrix[i][j] = empty;
+				 		board.UpdateBlock(board.matrix[i][j - temp], i, j - temp, false);
+				 		board.UpdateBlock(empty, i, j);
 			            ReSetMatrixXY(i + 1, j + 1, i + 1, j - temp + 1);
 	
 						yield return new WaitForSeconds(0.001f);
@@ -176,6 +182,8 @@ public class Reactor : MonoBehaviour {
 					iTween.MoveUpdate(board.matrix[i][j].gameObject, empty.transform.position, 0.5f);
 					board.matrix[i][bottom] = board.matrix[i][j];
 					board.matrix[i][j] = empty;
+					board.UpdateBlock(board.matrix[i][bottom], i, bottom, false);
+					board.UpdateBlock(empty, i, j);
 					ReSetMatrixXY(i + 1, j + 1, i + 1, bottom + 1);
 				}
 				bottom++;

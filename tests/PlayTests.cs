@@ -17,6 +17,35 @@ public class PlayTests
     }
 
     [Fact]
+    public void EachCellsBlockIsDrawnAtItsCellAfterTheBuildASwapAFallAndAClear()
+    {
+        Scene scene = Play.Fresh().Do("tap PlayLevel 0 2");
+        AssertDrawnAtCells(scene);
+        Program.Run(scene, "swipe 0 2 up");
+        Engine.Frame();
+        float y = scene.board.matrix[0][3].transform.localPosition.y;
+        Assert.True(y > 2 && y < 3, "the swapped block is drawn at " + y);
+        Assert.True(Engine.RunUntil(() => scene.BoardText() == "....\n....\n....\n....\n222.\n", 5f));
+        Engine.Run(0.6f);
+        AssertDrawnAtCells(scene);
+        scene.Settle();
+        Engine.Run(1f);
+        Assert.Equal("....\n....\n....\n....\n....\n", scene.BoardText());
+        AssertDrawnAtCells(scene);
+    }
+
+    static void AssertDrawnAtCells(Scene scene)
+    {
+        for (int x = 0; x < scene.board.columns; x++)
+            for (int y = 0; y < scene.board.rows; y++)
+            {
+                Block block = scene.board.matrix[x][y];
+                Assert.Equal("block" + block.type, block.GetComponent<BoardBlock>().baseSprite.spriteName);
+                Assert.True(block.transform.localPosition == new Vector3(x, y, 0), "cell " + x + "," + y + " is drawn at " + block.transform.localPosition);
+            }
+    }
+
+    [Fact]
     public void RunsOfFourAndRunsAcrossAndDownClearTogether()
     {
         Scene scene = Play.Fresh().Do("tap PlayLevel 0 0");
