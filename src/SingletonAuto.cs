@@ -12,7 +12,7 @@ public class SingletonAuto<T>  : MonoBehaviour where T : MonoBehaviour
 	public SingletonAuto()
 	{ }
 	
-	static object _lock = new object();
+	static object _lock = null;
 
 	/// <summary>
 	/// The T in the scene, or a new GameObject carrying one; null once the instance has been destroyed on
@@ -23,16 +23,7 @@ public class SingletonAuto<T>  : MonoBehaviour where T : MonoBehaviour
 		get
 		{
 			if (applicationIsQuitting) return null;
-			lock (_lock)
-			{
-				if (_instance == null)
-				{
-					_instance = (T)FindObjectOfType(typeof(T));
-					if (_instance == null)
-						_instance = new GameObject(typeof(T).Name).AddComponent<T>();
-				}
-				return _instance;
-			}
+			return Singleton<T>.Instance;
 		}
 	}
 	
